@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MainMenu : MonoBehaviour {
+    
+	void Start () {
+	    
+	}
+	
+	void Update () {
+		
+	}
+}
