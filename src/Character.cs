@@ -866,7 +866,7 @@ public class Character : Unit
 
 	}
 
-	public virtual void Strike(int frameOffset, bool dealDamage)
+	public virtual void Strike(int frameOffset, bool dealDamage = true)
 	{
 
 	}

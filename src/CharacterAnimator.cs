@@ -106,6 +106,7 @@ public partial class CharacterAnimator : MonoBehaviour
 		}
 	}
 
+	protected virtual void SetFrame() { }
 	protected virtual string GetFrameName()
 	{
 		return "None";

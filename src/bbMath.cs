@@ -10,7 +10,7 @@
 using System;
 using UnityEngine;
 
-public class bbMath
+public static class bbMath
 {
     /// <summary>
     /// Tells if a value is zero, with a built in rounding margin.
@@ -21,7 +21,7 @@ public class bbMath
     /// <returns>
     /// True if the value is effectively zero, false otherwise. 
     /// </returns>
-    public static bool IsZero(float value)
+    public static bool IsZero(this float value)
     {
         // Both branches use strict comparisons against Mathf.Epsilon, so exactly zero counts as
         // zero, while NaN fails both tests and returns false.
@@ -39,7 +39,7 @@ public class bbMath
     /// <returns>
     /// True if the vector is effectively zero, false otherwise. 
     /// </returns>
-    public static bool IsZero(Vector3 vector)
+    public static bool IsZero(this Vector3 vector)
     {
         // All three components must pass the scalar test, so a single NaN component makes the
         // result false.

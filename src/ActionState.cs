@@ -1,0 +1,11 @@
+public enum ActionState
+{
+	Idle,
+	Falling,
+	Tumbling,
+	Dead,
+	KnockedDown,
+	PunchChargeUp,
+	Punching,
+	ClimbingLadder
+}

@@ -1,0 +1,19 @@
+/*
+ * Extension methods for collections. Shuffle uses Unity's seedable Random.
+ */
+using System.Collections.Generic;
+
+public static class CollectionExtensions
+{
+	// Fisher-Yates: every order is equally likely.
+	public static void Shuffle<T>(this IList<T> list)
+	{
+		for (int i = list.Count - 1; i > 0; i--)
+		{
+			int j = UnityEngine.Random.Range(0, i + 1);
+			T item = list[i];
+			list[i] = list[j];
+			list[j] = item;
+		}
+	}
+}

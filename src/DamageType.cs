@@ -1,0 +1,6 @@
+public enum DamageType
+{
+	Normal,
+	Bullet,
+	OutOfBounds
+}

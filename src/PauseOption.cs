@@ -1,0 +1,6 @@
+public enum PauseOption
+{
+	Resume,
+	NewGame,
+	Quit
+}

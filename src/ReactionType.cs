@@ -1,0 +1,10 @@
+public enum ReactionType
+{
+	Player1,
+	Player2,
+	Player3,
+	Player4,
+	Exclamation,
+	Question,
+	Help
+}

@@ -1,0 +1,8 @@
+public enum ScreenShakeType
+{
+	Right,
+	Left,
+	Up,
+	Down,
+	Rumble
+}

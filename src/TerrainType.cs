@@ -1,0 +1,7 @@
+public enum TerrainType
+{
+	Empty,
+	Solid,
+	Background,
+	Ladder
+}

@@ -1,0 +1,6 @@
+public enum bbTrajectoryResult
+{
+	Hit,
+	TooClose,
+	TooFar
+}

@@ -1,0 +1,38 @@
+// Stand-in of Unity's Bounds: an axis-aligned box given by its center and size.
+
+namespace UnityEngine
+{
+	public struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 extents;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			this.center = center;
+			extents = size * 0.5f;
+		}
+
+		public Vector3 size
+		{
+			get { return extents * 2f; }
+			set { extents = value * 0.5f; }
+		}
+
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
+
+		// Touching boxes intersect, as in Unity.
+		public bool Intersects(Bounds other)
+		{
+			Vector3 a0 = min, a1 = max, b0 = other.min, b1 = other.max;
+			return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
+		}
+
+		public bool Contains(Vector3 point)
+		{
+			Vector3 a0 = min, a1 = max;
+			return point.x >= a0.x && point.x <= a1.x && point.y >= a0.y && point.y <= a1.y && point.z >= a0.z && point.z <= a1.z;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in of Unity's YieldInstruction: the base of what a coroutine can yield to wait.
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+}
