@@ -7,11 +7,7 @@ using XInputDotNetPure;
 
 public static class Program
 {
-	const string Usage = "commands: press|hold|release KEY..., pad N press|hold|release BUTTON, wait FRAMES, status, quit";
-
-	static readonly ushort[] padButtons = new ushort[4];
-	static readonly byte[] leftTriggers = new byte[4];
-	static readonly byte[] rightTriggers = new byte[4];
+	const string Usage = "commands (# starts a comment): press|hold|release KEY..., pad N press|hold|release BUTTON, wait FRAMES, status, quit";
 
 	public static void Main(string[] args)
 	{
@@ -42,7 +38,7 @@ public static class Program
 			{
 				Run(words);
 			}
-			catch (ArgumentException e)
+			catch (Exception e) when (e is ArgumentException || e is FormatException)
 			{
 				Engine.Output("? " + e.Message + " (" + Usage + ")");
 			}
@@ -113,29 +109,32 @@ public static class Program
 	// (or any XInput button name); the pad plugs in when first used.
 	static void Pad(string[] words)
 	{
-		if (words.Length != 4)
+		if (words.Length != 4 || Array.IndexOf(new[] { "press", "hold", "release" }, words[2]) < 0)
 		{
 			throw new ArgumentException("pad N press|hold|release BUTTON");
 		}
-		uint pad = uint.Parse(words[1]) - 1;
-		if (pad > 3)
+		int pad = int.Parse(words[1]) - 1;
+		if (pad < 0 || pad > 3)
 		{
 			throw new ArgumentException("pads are 1 to 4");
 		}
 		bool down = words[2] != "release";
 		string name = words[3].ToLower();
+		GamePadState.RawState.GamePad state = Imports.States[pad].Gamepad;
 		if (name == "lt" || name == "rt")
 		{
-			(name == "lt" ? leftTriggers : rightTriggers)[pad] = down ? (byte)255 : (byte)0;
+			byte value = down ? (byte)255 : (byte)0;
+			state.bLeftTrigger = name == "lt" ? value : state.bLeftTrigger;
+			state.bRightTrigger = name == "rt" ? value : state.bRightTrigger;
 		}
 		else
 		{
 			var aliases = new Dictionary<string, string> { { "up", "DPadUp" }, { "down", "DPadDown" }, { "left", "DPadLeft" },
 				{ "right", "DPadRight" }, { "lb", "LeftShoulder" }, { "rb", "RightShoulder" } };
 			ushort bit = (ushort)(GamePadState.Button)Enum.Parse(typeof(GamePadState.Button), aliases.ContainsKey(name) ? aliases[name] : name, true);
-			padButtons[pad] = down ? (ushort)(padButtons[pad] | bit) : (ushort)(padButtons[pad] & ~bit);
+			state.wButtons = down ? (ushort)(state.wButtons | bit) : (ushort)(state.wButtons & ~bit);
 		}
-		Imports.SetPad(pad, true, padButtons[pad], leftTriggers[pad], rightTriggers[pad]);
+		Imports.SetPad((uint)pad, true, state.wButtons, state.bLeftTrigger, state.bRightTrigger);
 		if (words[2] == "press")
 		{
 			Wait(1);
@@ -158,6 +157,18 @@ public static class Program
 			for (int i = 0; i < 4; i++)
 			{
 				line += " " + GameController.GetPlayerScore(i);
+			}
+			if (scene == "Victory")
+			{
+				line += ", winner player " + (GameController.WinningPlayer + 1);
+			}
+		}
+		// The join screen shows a joined player's object; its slot's control scheme is in HeroController.
+		foreach (UnityEngine.UI.Image image in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>())
+		{
+			if (scene == "Join Screen" && image.name.StartsWith("Player "))
+			{
+				line += ", " + image.name + " joined on " + HeroController.heroControlSchemes[int.Parse(image.name.Substring(7)) - 1];
 			}
 		}
 		Engine.Output(line);

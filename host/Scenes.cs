@@ -1,6 +1,7 @@
 // The start: builds in code, with blank placeholder art, the objects that each scene's scripts need,
 // as Unity would load them from the scene files. Register gives the engine one builder per scene
-// name that the code loads; tests call the same builders (Scenes.Register, then Engine.LoadScene).
+// name that the code loads; tests reach the same builders through Scenes.Register and then
+// Engine.LoadScene (a builder must run inside a load, where waking waits until it has finished).
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -194,7 +195,7 @@ public static class Scenes
 		glint.AddComponent<Glint>();
 	}
 
-	// The stage's UI: four score counters (hidden until the tally), the fanfare's round, fight and
+	// The stage's UI: four score counters (awake from the start: the tally sets all four), the fanfare's round, fight and
 	// showdown texts with their splatters, and the pause menu.
 	static void UI()
 	{
@@ -216,7 +217,6 @@ public static class Scenes
 			counters[i] = Add<ScoreCounter>("Score " + (i + 1), ui.transform, -300 + 200 * i, 300);
 			Set(counters[i], "_markerPrefab", marker);
 			Set(counters[i], "_playerNum", i);
-			counters[i].gameObject.SetActive(false);
 		}
 		Set(ui, "_scoreCounters", counters);
 		foreach (string field in new[] { "_roundText", "_fightText", "_roundSplatter", "_fightSplatter", "_showdownText" })

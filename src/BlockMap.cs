@@ -73,7 +73,14 @@ using UnityEditor;
 		}
 
 		protected virtual void LateUpdate () {
-
+			if (mustRefreshBlocks) {
+				foreach (TerrainBlock block in blocksToSetup) {
+					block.Setup (this, block.collumn, block.row);
+				}
+				blocksToSetup.Clear ();
+				blocksToRefresh.Clear ();
+				mustRefreshBlocks = false;
+			}
 		}
 
 		public void SetupMap (int w, int h, bool isEditing) {

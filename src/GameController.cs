@@ -107,6 +107,7 @@ public static class GameController
     public static void StartGame(int numPlayers)
     {
         _numPlayersPlaying = numPlayers;
+        _isPaused = false;
         _scores = new int[4];
         _recentScores = new int[4];
         _currentStage = 0;

@@ -238,6 +238,8 @@ public class HeroController : MonoBehaviour
 	public static void Death( int playernum )
 	{
 		instance.playerDeaths[ playernum ]++;
+		var graves = new GraveStone[][] { instance.hero1Graves, instance.hero2Graves, instance.hero3Graves, instance.hero4Graves }[ playernum ];
+		if ( instance.playerDeaths[ playernum ] <= graves.Length ) graves[ instance.playerDeaths[ playernum ] - 1 ].gameObject.SetActive( true );
 
 		int remaining = 0;
 		int lastIndex = -1;
