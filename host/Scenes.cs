@@ -318,7 +318,7 @@ public static class Scenes
 		SoundHolder holder = Sounds(go);
 		Sound sound = go.AddComponent<Sound>();
 		sound.mainMusic = go.AddComponent<AudioSource>();
-		sound.mainMusic.clip = Clip("mainMusic");
+		sound.mainMusic.clip = AudioClip.Create("mainMusic", 44100 * 120, 1, 44100, false);
 		return holder;
 	}
 

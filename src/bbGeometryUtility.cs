@@ -408,7 +408,7 @@ public static class bbGeometryUtility
 		}
 		if (argVector.z != 0)
 		{
-			if (argVector.y > 0)
+			if (argVector.y >= 0)
 			{
 				return Mathf.Atan2(argVector.y, argVector.z) * Mathf.Rad2Deg;
 			}
@@ -429,7 +429,7 @@ public static class bbGeometryUtility
 		}
 		if (argVector.z != 0)
 		{
-			if (argVector.x > 0)
+			if (argVector.x >= 0)
 			{
 				return Mathf.Atan2(argVector.x, argVector.z) * Mathf.Rad2Deg;
 			}

@@ -372,7 +372,7 @@ public class bbPolyLineUtility
         {
             trim = 1;
         }
-        int count = knots.Length - trim;
+        int count = knots.Length / 4;
         if (count < 1)
         {
             return new UnityEngine.Vector3[0];
