@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		XInputDotNetPure.Imports.Reset();
+		InControl.InputManager.Reset();
 		if (initialStatics == null)
 		{
 			initialStatics = new Dictionary<FieldInfo, object>();

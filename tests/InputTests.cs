@@ -5,12 +5,6 @@ using Xunit;
 
 public class InputTests : GameTest
 {
-	public override void Dispose()
-	{
-		InputManager.Reset();
-		base.Dispose();
-	}
-
 	// Job 17: keyboard direction, a pad's press, hold and release through the start's pad command, any scheme, no debug keys.
 	[Fact]
 	public void Job17_SchemesReadKeysAndPads()
