@@ -133,7 +133,6 @@ public static class FighterPrefab
 			object[] b = boxes[letter];
 			BoxCollider box = Scenes.Box((string)b[0], go.transform, 0, 0, (int)b[4], (int)b[5], (string)b[1]);
 			box.center = new Vector3((int)b[2], (int)b[3], 0);
-			box.size = new Vector3((int)b[4], (int)b[5], 4);
 		}
 		DamageFrame strike = frame as DamageFrame;
 		foreach (string token in tokens)

@@ -29,7 +29,7 @@ namespace UnityEngine
 				Camera first = null;
 				foreach (GameObject go in Engine.objects)
 				{
-					if (!go.destroyed && !go.prefab && go.activeInHierarchy)
+					if (Engine.Alive(go))
 					{
 						Camera cam = go.GetComponent<Camera>();
 						if (cam != null && cam.enabled)

@@ -57,11 +57,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			doomed.Clear();
-			Input.held.Clear();
-			Input.down.Clear();
-			Input.up.Clear();
-			Input.nextDown.Clear();
-			Input.nextUp.Clear();
+			Input.Reset();
 			Time.Reset();
 			Random.InitState(0);
 			Application.quitRequested = false;
@@ -104,7 +100,7 @@ namespace UnityEngine
 			for (int i = 0; i < objects.Count; i++)
 			{
 				GameObject go = objects[i];
-				if (!go.destroyed && !go.prefab && go.activeInHierarchy)
+				if (Alive(go))
 				{
 					foreach (Component c in go.components.ToArray())
 					{
@@ -241,7 +237,8 @@ namespace UnityEngine
 			}
 		}
 
-		static bool Alive(GameObject go)
+		// Whether go takes part in the scene: not destroyed, not a prefab, active in the hierarchy.
+		internal static bool Alive(GameObject go)
 		{
 			return !go.destroyed && !go.prefab && go.activeInHierarchy;
 		}

@@ -27,6 +27,15 @@ namespace UnityEngine
 			return up.Contains(key);
 		}
 
+		internal static void Reset()
+		{
+			held.Clear();
+			down.Clear();
+			up.Clear();
+			nextDown.Clear();
+			nextUp.Clear();
+		}
+
 		internal static void NextFrame()
 		{
 			down = nextDown;

@@ -82,7 +82,7 @@ namespace UnityEngine
 			var found = new List<T>();
 			foreach (GameObject go in Engine.objects)
 			{
-				if (!go.destroyed && !go.prefab && go.activeInHierarchy)
+				if (Engine.Alive(go))
 				{
 					foreach (Component c in go.components)
 					{

@@ -12,7 +12,7 @@ namespace UnityEngine
 			for (int i = 0; i < Engine.objects.Count; i++)
 			{
 				GameObject go = Engine.objects[i];
-				if ((layerMask & (1 << go.layer)) != 0 && !go.destroyed && !go.prefab && go.activeInHierarchy)
+				if ((layerMask & (1 << go.layer)) != 0 && Engine.Alive(go))
 				{
 					foreach (Component c in go.components)
 					{
