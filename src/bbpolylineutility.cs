@@ -363,15 +363,6 @@ public class bbPolyLineUtility
 
     public static UnityEngine.Vector3[] BezierSpline(UnityEngine.Vector3[] knots, int stepCount, bool closed)
     {
-        int trim;
-        if (closed)
-        {
-            trim = 0;
-        }
-        else
-        {
-            trim = 1;
-        }
         int count = knots.Length / 4;
         if (count < 1)
         {
