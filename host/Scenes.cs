@@ -17,6 +17,8 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// The project's script execution order: the menu reads a pause press after the fighters' Player.
+		Engine.SetExecutionOrder(typeof(PauseMenu), 1);
 		Engine.RegisterScene("Title Screen", TitleScreen);
 		Engine.RegisterScene("Join Screen", JoinScreen);
 		foreach (string stage in Stages)

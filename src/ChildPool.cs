@@ -1,7 +1,7 @@
 /*
- * A pool of copies of a prefab kept as children of a parent. SetElementCount shows the first count
- * copies, making more when it needs them, and hides the rest for later use; the indexer gives the
- * component T of a copy.
+ * A pool of copies of a prefab kept as children of a parent; the constructor makes count copies
+ * ready, hidden. SetElementCount shows the first count copies, making more when it needs them, and
+ * hides the rest for later use; the indexer gives the component T of a copy.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,6 +18,7 @@ public class ChildPool<T> where T : Component
 		_parent = parent;
 		_prefab = prefab;
 		SetElementCount(count);
+		SetElementCount(0);
 	}
 
 	public int ElementCount { get { return _elementCount; } }

@@ -108,6 +108,7 @@ public static class GameController
     {
         _numPlayersPlaying = numPlayers;
         _isPaused = false;
+        _stageIsEnding = false;
         _scores = new int[4];
         _recentScores = new int[4];
         _currentStage = 0;

@@ -83,6 +83,7 @@ public class PauseMenu : MonoBehaviour
 
     public void Show()
     {
+        StopAllCoroutines();
         for( int i = 0; i < _options.Length; i++ )
         {
             if( _options[i].Option == PauseOption.Resume )

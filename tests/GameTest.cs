@@ -63,6 +63,13 @@ public abstract class GameTest : IDisposable
 		Engine.LoadScene(scene);
 	}
 
+	/// <summary>Deals a player's fighter a killing blow.</summary>
+	protected static void Kill(int player)
+	{
+		Character hero = HeroController.heroes[player];
+		hero.Damage(new DamageObject(hero, 4, DamageType.Normal, -100f, 50f, 0, Vector3.zero, hero.transform.position));
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();

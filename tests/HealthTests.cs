@@ -62,6 +62,36 @@ public class HealthTests : FightTest
 		Assert.Equal(1, GameController.GetPlayerScore(0));
 	}
 
+	// Job 6 (issue 9 item 4): a knocked-down fighter can't dash away; after timeBeforeRecovery a double
+	// tap recovers it instead.
+	[Fact]
+	public void Job06_KnockedDownFighterRecoversInsteadOfDashing()
+	{
+		Fight();
+		P2.Damage(new DamageObject(P1, 1, DamageType.Normal, 0, 400, 0, Vector3.zero, P2.transform.position));
+		Run("wait 12", "press RightArrow", "wait 2", "press RightArrow");
+		Assert.Equal("KnockedDown", Anim(P2));
+		Run("wait 50", "press RightArrow", "wait 2", "press RightArrow");
+		Assert.Equal("KnockedDown", Anim(P2));
+		Assert.Contains("Recover! ", Lines);
+	}
+
+	// Job 6 (issue 9 item 5): a beheaded body lands, the death gong sounds and blood flows from it.
+	[Fact]
+	public void Job06_BeheadedBodyLandsAndSpurtsBlood()
+	{
+		Fight();
+		Punchy body = P2;
+		body.health = 1;
+		body.Damage(new DamageObject(P1, 1, DamageType.Normal, 40, 200, 0, Vector3.zero, body.transform.position));
+		Run("wait 150");
+		Assert.Equal("LandKnockedDecapitated", Anim(body));
+		Assert.Contains("sound: deathGongSounds", Lines);
+		Assert.Equal(LayerMask.NameToLayer("MiddleGround"), body.gameObject.layer);
+		Run("wait 75");
+		Assert.Contains(Object.FindObjectsOfType<Puff>(), puff => puff.name.Contains("Blood"));
+	}
+
 	// Job 6: a fighter knocked into the air recovers with jump, but only after timeBeforeRecovery.
 	[Theory]
 	[InlineData(40, false)]

@@ -64,4 +64,48 @@ public class PauseMenuTests : GameTest
 		Run("press Escape", "wait 1");
 		Assert.True(GameController.IsPaused);
 	}
+
+	// Job 10 (issue 9 item 1): after a respawn Escape pauses and resumes, Return on Resume resumes, and a
+	// pause pressed while the menu hides leaves it shown.
+	[Fact]
+	public void Job10_MenuPausesAndResumesAfterRespawn()
+	{
+		Load("KombatMikeForest");
+		Run("wait 200");
+		Kill(1);
+		Run("wait 300");
+		menu = UIController.Instance.PauseMenu;
+		Run("press Escape", "wait 10", "press Escape", "wait 10");
+		Assert.False(GameController.IsPaused);
+		Assert.Equal(1f, Time.timeScale);
+		Run("press Escape", "wait 10", "press Return", "wait 10");
+		Assert.False(GameController.IsPaused || menu.gameObject.activeSelf);
+		Run("press Escape", "wait 10", "press Escape", "wait 2", "press Escape", "wait 10");
+		Assert.True(GameController.IsPaused && menu.gameObject.activeSelf);
+	}
+
+	// Job 10 (issue 9 item 2): a new game chosen during a stage's score tally still ends its stages.
+	[Fact]
+	public void Job10_NewGameChosenWhileStageEndsEndsItsStages()
+	{
+		GameController.StartGame(2);
+		string firstStage = SceneManager.GetActiveScene().name;
+		for (int game = 0; game < 2; game++)
+		{
+			Run("wait 200");
+			for (int round = 0; round < 3; round++)
+			{
+				Kill(1);
+				Run("wait 300");
+			}
+			if (game == 0)
+			{
+				Run("press Escape", "wait 10", "press RightArrow", "press Return", "wait 1");
+				Run("press T", "pad 1 press X", "press Return");
+			}
+		}
+		Run("wait 700");
+		Assert.Equal(1, GameController.CurrentStage);
+		Assert.NotEqual(firstStage, SceneManager.GetActiveScene().name);
+	}
 }

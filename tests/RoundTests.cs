@@ -13,12 +13,6 @@ public class RoundTests : GameTest
 		return (T)(target as System.Type ?? target.GetType()).GetField(name, flags).GetValue(target is System.Type ? null : target);
 	}
 
-	static void Kill(int player)
-	{
-		Character hero = HeroController.heroes[player];
-		hero.Damage(new DamageObject(hero, 4, DamageType.Normal, -100f, 50f, 0, Vector3.zero, hero.transform.position));
-	}
-
 	// The values of the markers that a score counter shows: the strokes shown by each marker shown.
 	static int[] Markers(ScoreCounter counter)
 	{
@@ -108,6 +102,15 @@ public class RoundTests : GameTest
 		Assert.Equal(1, GameController.CurrentStage);
 		Assert.Equal(3, GameController.GetPlayerScore(0));
 		Assert.Equal(0, GameController.GetRecentPlayerScore(0));
+	}
+
+	// Job 9 (issue 9 item 3): before any tally no score counter shows a marker.
+	[Fact]
+	public void Job09_ScoreCountersShowNoMarkersBeforeATally()
+	{
+		Load("KombatNewForest");
+		Run("wait 1");
+		Assert.All(Field<ScoreCounter[]>(UIController.Instance, "_scoreCounters"), counter => Assert.Empty(Markers(counter)));
 	}
 
 	// Job 9: a score counter shows full markers of five and one marker for the rest, in its player's colour.

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -23,6 +24,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
 		static readonly object Skip = new object();
 		static bool building;
 		internal static string sceneName = "";
@@ -69,6 +71,13 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action builder)
 		{
 			builders[name] = builder;
+		}
+
+		// Unity's Script Execution Order setting: Update and LateUpdate run scripts of a lower order
+		// first, equal orders in creation order; a script with no setting has order 0.
+		public static void SetExecutionOrder(Type script, int order)
+		{
+			executionOrder[script] = order;
 		}
 
 		public static void LoadScene(string name)
@@ -167,13 +176,7 @@ namespace UnityEngine
 					Call(mb, "Start");
 				}
 			});
-			ForEachLive(mb =>
-			{
-				if (mb.started)
-				{
-					Call(mb, "Update");
-				}
-			});
+			ForEachStarted("Update");
 
 			for (int i = 0; i < coroutines.Count; i++)
 			{
@@ -202,13 +205,7 @@ namespace UnityEngine
 				}
 			}
 
-			ForEachLive(mb =>
-			{
-				if (mb.started)
-				{
-					Call(mb, "LateUpdate");
-				}
-			});
+			ForEachStarted("LateUpdate");
 
 			ForEach<Camera>(cam =>
 			{
@@ -269,6 +266,22 @@ namespace UnityEngine
 					action(mb);
 				}
 			});
+		}
+
+		// Calls method on the started live scripts, by their execution order.
+		static void ForEachStarted(string method)
+		{
+			foreach (int order in executionOrder.Values.Append(0).Distinct().OrderBy(o => o))
+			{
+				ForEachLive(mb =>
+				{
+					int own;
+					if (mb.started && (executionOrder.TryGetValue(mb.GetType(), out own) ? own : 0) == order)
+					{
+						Call(mb, method);
+					}
+				});
+			}
 		}
 
 		static void Render(Camera cam)

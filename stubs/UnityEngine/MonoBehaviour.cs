@@ -19,7 +19,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal void StopAllCoroutines()
+		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.coroutines)
 			{
