@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -25,6 +24,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
+		static readonly SortedSet<int> orders = new SortedSet<int> { 0 };
 		static readonly object Skip = new object();
 		static bool building;
 		internal static string sceneName = "";
@@ -78,6 +78,7 @@ namespace UnityEngine
 		public static void SetExecutionOrder(Type script, int order)
 		{
 			executionOrder[script] = order;
+			orders.Add(order);
 		}
 
 		public static void LoadScene(string name)
@@ -271,12 +272,11 @@ namespace UnityEngine
 		// Calls method on the started live scripts, by their execution order.
 		static void ForEachStarted(string method)
 		{
-			foreach (int order in executionOrder.Values.Append(0).Distinct().OrderBy(o => o))
+			foreach (int order in orders)
 			{
 				ForEachLive(mb =>
 				{
-					int own;
-					if (mb.started && (executionOrder.TryGetValue(mb.GetType(), out own) ? own : 0) == order)
+					if (mb.started && executionOrder.GetValueOrDefault(mb.GetType()) == order)
 					{
 						Call(mb, method);
 					}
