@@ -42,7 +42,6 @@ public static class FighterPrefab
 		"SplitVertically lock still | *8",
 		"DecapitatedKnockedDown lock still | *4",
 		"LandKnockedDecapitated lock still | <BloodSpurt | *5",
-		"LandKnockedDecpitated lock still | <BloodSpurt | *5",
 		"AirClashStun lock still | H *6 | H >Idle",
 		"StandingClashStun lock still | H *6 | H >Idle",
 		"ClashKnockBack lock still | H *5 | H >Idle",

@@ -143,8 +143,8 @@ using UnityEditor;
 		}
 
 		public GridPoint GetGridPosition (float x, float y) {
-			return new GridPoint ((int)((x + 4f - xOffset) / 8f),
-				(int)((y + 4f) / 8f));
+			return new GridPoint (Mathf.FloorToInt((x + 4f - xOffset) / 8f),
+				Mathf.FloorToInt((y + 4f) / 8f));
 		}
 
 		public GridPoint GetGridPosition (Vector3 worldPosition) {

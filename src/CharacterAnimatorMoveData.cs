@@ -64,7 +64,7 @@ public class CharacterAnimatorMoveData : CharacterAnimator
 	{
 		if ( move != null )
 		{
-			if ( currentMoveData != move )
+			if ( currentMoveData != move || !animating )
 			{
 				currentMoveData = move;
 				frame = frameStart;
@@ -90,6 +90,7 @@ public class CharacterAnimatorMoveData : CharacterAnimator
 
 	public override void PlayAnimation( string animationName, int frameStart, bool hasClashed = false )
 	{
+		var previousMoveData = currentMoveData;
 		bool found = SetCurrentAnimation( animationName );
 
 		if ( found && (currentMoveData.animationFrames.Length > frameStart ) )
@@ -109,6 +110,7 @@ public class CharacterAnimatorMoveData : CharacterAnimator
 		}
 		else
 		{
+			currentMoveData = previousMoveData;
 			Debug.LogError( "Animation Name " + animationName + " Not Found" );
 		}
 	}
@@ -155,7 +157,7 @@ public class CharacterAnimatorMoveData : CharacterAnimator
 
 		activeFrame = null;
 
-		if ( currentMoveData.animationFrames[ frame ].callMethodAtStart.Length > 1 )
+		if ( frame < Frames && currentMoveData.animationFrames[ frame ].callMethodAtStart.Length > 1 )
 		{
 			if ( currentMoveData.animationFrames[ frame ].callMethodAtStart.ToLower() == "strike" )
 			{

@@ -81,6 +81,7 @@ public class CharacterAnimatorSpriteSM : CharacterAnimator
 
 	public override void PlayAnimation( string animationName, int frameStart, bool hasClashed = false )
 	{
+		var previousAnimation = currentAnimation;
 		bool found = SetCurrentAnimation( animationName );
 
 		if ( found && ( currentAnimation.frames.Length > frameStart ) )
@@ -100,6 +101,7 @@ public class CharacterAnimatorSpriteSM : CharacterAnimator
 		}
 		else
 		{
+			currentAnimation = previousAnimation;
 			Debug.LogError( "Animation Name " + animationName + " Not Found" );
 		}
 	}

@@ -107,7 +107,7 @@ public class EffectsController : MonoBehaviour
 		{
 			Vector3 pos = ObnozoMath.RandomPointOnCircle() * ( 0.3f + Random.value * 0.7f );
 			pos.z = 0.0f;
-			instance.sparkEmitter.Emit( new Vector3( x + pos.x * 9.0f, y + pos.x * 9.0f, 3.0f ),
+			instance.sparkEmitter.Emit( new Vector3( x + pos.x * 9.0f, y + pos.y * 9.0f, 3.0f ),
 				new Vector3( xI + pos.x * force, yI + pos.y * force, 0.0f ),
 				Mathf.Lerp( instance.sparkEmitter.minSize, instance.sparkEmitter.maxSize, Random.value ),
 				Mathf.Lerp( instance.sparkEmitter.minEnergy, instance.sparkEmitter.maxEnergy, Random.value ),
@@ -122,7 +122,7 @@ public class EffectsController : MonoBehaviour
 		{
 			Vector3 pos = ObnozoMath.RandomPointOnCircle() * ( 0.3f + Random.value * 0.7f );
 			pos.z = 0.0f;
-			instance.confettiEmmitter1.Emit( new Vector3( x + pos.x * 9.0f, y + pos.x * 9.0f, 36.0f ),
+			instance.confettiEmmitter1.Emit( new Vector3( x + pos.x * 9.0f, y + pos.y * 9.0f, 36.0f ),
 				new Vector3( xI + pos.x * force, yI + pos.y * force, 0.0f ),
 				Mathf.Lerp( instance.confettiEmmitter1.minSize, instance.confettiEmmitter1.maxSize, Random.value ),
 				Mathf.Lerp( instance.confettiEmmitter1.minEnergy, instance.confettiEmmitter1.maxEnergy, Random.value ),
@@ -133,7 +133,7 @@ public class EffectsController : MonoBehaviour
 		{
 			Vector3 pos = ObnozoMath.RandomPointOnCircle() * ( 0.3f + Random.value * 0.7f );
 			pos.z = 0.0f;
-			instance.confettiEmmitter2.Emit( new Vector3( x + pos.x * 9.0f, y + pos.x * 9.0f, 36.0f ),
+			instance.confettiEmmitter2.Emit( new Vector3( x + pos.x * 9.0f, y + pos.y * 9.0f, 36.0f ),
 				new Vector3( xI + pos.x * force, yI + pos.y * force, 0.0f ),
 				Mathf.Lerp( instance.confettiEmmitter2.minSize, instance.confettiEmmitter2.maxSize, Random.value ),
 				Mathf.Lerp( instance.confettiEmmitter2.minEnergy, instance.confettiEmmitter2.maxEnergy, Random.value ),
@@ -666,7 +666,7 @@ public class EffectsController : MonoBehaviour
 			case ShrapnelEffectType.Star:
 				return starShrapnelPrefab;
 			case ShrapnelEffectType.BloodDrop:
-				return bloodStreamPrefabs[Random.Range( 0, bloodStreamPrefabs.Length )];
+				return bloodDropPrefabs[Random.Range( 0, bloodDropPrefabs.Length )];
 			default:
 				Debug.LogError( "No prefab found for shrapnel effect of type: " + type );
 				return null;

@@ -46,7 +46,7 @@ public class Glint : MonoBehaviour
 			var duration = new Duration( 1.0f / _glintSpeed, false );
 			while( !duration.HasElapsed )
 			{
-				_renderer.material.SetFloat( "_GlintPosition", duration.ProportionElapsed );
+				_renderer.material.SetFloat( "_GlintPosition", Mathf.Lerp( _startingPosition, 1.0f, duration.ProportionElapsed ) );
 				yield return null;
 			}
 

@@ -405,7 +405,7 @@ public class Punchy : Character
 				
 			} else {
 				if (isDecapitated) {
-					animator.PlayAnimation("LandKnockedDecpitated", 0, false);		
+					animator.PlayAnimation("LandKnockedDecapitated", 0, false);		
 				} else {
 					animator.PlayAnimation("LandKnockedDead", 0, false);		
 				}
@@ -553,6 +553,7 @@ public class Punchy : Character
 	}
 
 	public override void Damage(DamageObject damageObject) {
+		bool hadRecoveredFalling = recoveredFalling;
 		recoveredFalling = false;
 		hasFullHonour = false;
 		if (damageObject.damageType == DamageType.Bullet && !isDecapitated && health > 0) {
@@ -580,7 +581,7 @@ public class Punchy : Character
 			Face((int)Mathf.Sign(xI));
 		} else {
 		
-			if (!Stunlocked() || recoveredFalling) {
+			if (!Stunlocked() || hadRecoveredFalling) {
 				Debug.Log("First hit in combo!");
 				firstHitTime = Time.realtimeSinceStartup;
 			}

@@ -138,6 +138,7 @@ public class ReactionBubble : MonoBehaviour {
 				holdTime = 1;
 				color = Color.white;
 				reactionMarkColor = Color.black;
+				animationType = ReactionMarkAnimationType.Shake;
 				break;
 			default:
 				Debug.LogError("Fail Reaction!");
@@ -169,6 +170,7 @@ public class ReactionBubble : MonoBehaviour {
 		holdTime = 0;
 		growBubbleSize = 0;
 		growBubbleSizeI = 4;
+		bubbleSprite.gameObject.SetActive(true);
 		tailSprite.gameObject.SetActive(false);
 	}
 

@@ -40,9 +40,10 @@ public class ShrapnelTrail : Shrapnel
 		float trueXI = trueT * xI;
 		float trueYI = trueT * yI;
 			
-		// Substeps keep points about pointDistance apart. With xI 60 and a 0.02 s frame, trueXI is
-		// 1.2 and pts is 2, so two 0.01 s steps run, stamped Time.time minus 0.01 and Time.time.
-		float pts = Mathf.Max(trueXI/(pointDistance), trueYI/(pointDistance));
+		// Substeps keep points about pointDistance apart, rounded up to whole steps. With xI 60 and a
+		// 0.02 s frame, trueXI is 1.2 and pts is 2, so two 0.01 s steps run, stamped Time.time minus
+		// 0.01 and Time.time.
+		float pts = Mathf.Ceil(Mathf.Max(trueXI/(pointDistance), trueYI/(pointDistance)));
 		if(pts < 1) pts = 1;
 		t = trueT/pts;
 		for (float i = pts-1; i >= 0; i--)

@@ -368,7 +368,7 @@ public static class bbGeometryUtility
 		var dotSqr = dir.sqrMagnitude;
 		if (dotSqr.IsZero())
 		{
-			return 0F;
+			return (argPoint - argA1).sqrMagnitude;
 		}
 		var scale = Mathf.Clamp(Vector3.Dot(dir, argPoint - argA1) / dotSqr, 0.0F, 1.0F);
 		var onLinePoint = argA1 + (dir * scale);

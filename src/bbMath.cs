@@ -560,8 +560,10 @@ public static class bbMath
     {
         // Blends start and end by the sine formula over the angle between them, which is taken
         // from their normalized dot product. The inputs themselves are not normalized, so their
-        // lengths scale the blend, and t is neither clamped nor NaN-guarded here.
-        float angle = Mathf.Acos(Vector3.Dot(start.normalized, end.normalized));
+        // lengths scale the blend, and t is neither clamped nor NaN-guarded here. Vectors pointing the
+        // same way have no angle to blend over, and are blended linearly instead.
+        float angle = Mathf.Acos(Mathf.Clamp(Vector3.Dot(start.normalized, end.normalized), -1, 1));
+        if (angle.IsZero()) return Lerp(start, end, t);
         float invAngle = Mathf.Sin(angle);
         return Mathf.Sin((1 - t) * angle) / invAngle * start + Mathf.Sin(t * angle) / invAngle * end;
     }

@@ -357,7 +357,7 @@ public class bbPolyLineUtility
                 index++;
             }
         }
-        argDirection = argDirection * (1f / UnityEngine.Mathf.Sqrt(sqrStepLength));
+        argDirection = argDirection.normalized;
         return index - argStartIndex;
     }
 

@@ -59,7 +59,7 @@ public class BbGeometryTests : GameTest
 		Assert.Equal((0f, 0f, 0f), (mu, far, near));
 	}
 
-	// Job 20: concave polygons, barycentric round trip, plane projection (zero normal gives zero), bounce, segment distance.
+	// Job 20: concave polygons, barycentric round trip, plane projection (zero normal gives zero), bounce, segment distance (also to a segment that is one point).
 	[Fact]
 	public void Job20_PolygonsProjectionsAndDistances()
 	{
@@ -74,6 +74,7 @@ public class BbGeometryTests : GameTest
 		Near(new Vector3(1, 2, 2), bbGeometryUtility.ProjectPointOnPlane(new Vector3(1, 5, 2), Vector3.up, 2));
 		Near(new Vector3(1, .5f, 0), bbGeometryUtility.ReflectWithBounce(new Vector3(1, -1, 0), Vector3.up, .5f));
 		Assert.Equal((5f, 9f), (bbGeometryUtility.SqrDistanceLineSegmentPoint(a, b, new Vector3(6, 1)), bbGeometryUtility.SqrDistanceLineSegmentPoint(a, b, new Vector3(2, 3))));
+		Assert.Equal(5f, bbGeometryUtility.SqrDistanceLineSegmentPoint(b, b, new Vector3(6, 1)));
 	}
 
 	// Job 20: a direction's angle about each axis lies in [0, 360): straight back is 180.

@@ -95,7 +95,7 @@ public class BbMathTests : GameTest
 		Assert.Equal(0, counts[2]);
 	}
 
-	// Job 20: a NaN time lerps as 0 with a warning; Lerp extrapolates, Lerp01 clamps; angles go the short way.
+	// Job 20: a NaN time lerps as 0 with a warning; Lerp extrapolates, Lerp01 clamps; angles go the short way; a slerp along one direction blends linearly.
 	[Fact]
 	public void Job20_LerpsGuardNaNAndClampOnlyIn01()
 	{
@@ -106,6 +106,7 @@ public class BbMathTests : GameTest
 		Assert.Equal(Vector3.one, bbMath.Lerp(Vector3.one, Vector3.zero, float.NaN));
 		Assert.Equal(360f, bbMath.LerpAngle(350f, 10f, .5f));
 		Near(new Vector3(.7071f, .7071f, 0), bbMath.Slerp(Vector3.right, Vector3.up, .5f));
+		Near(new Vector3(3, 0, 0), bbMath.Slerp(Vector3.right, new Vector3(5, 0, 0), .5f));
 	}
 
 	// Job 20: projections onto lines and poly-lines, degenerate lines, and the unclamped last segment.

@@ -119,7 +119,7 @@ public class EffectsTests : GameTest
 
 	// Job 15: a shrapnel trail draws its line while it flies, bounces only while more than 60% of its life (2 to 3 s)
 	// is left and then rests, keeps only its newest point once its life is spent, and goes once life is below minus
-	// its starting value.
+	// its starting value. Each frame it covers its whole step, also one that is not a whole number of points long.
 	[Fact]
 	public void Job15_ShrapnelTrailBouncesThenRestsAndFades()
 	{
@@ -151,15 +151,20 @@ public class EffectsTests : GameTest
 		Assert.True(line.numPositions == 2 && line.GetPosition(0) == line.GetPosition(1));
 		Engine.Step(180);
 		Assert.True(trail == null);
+		trail = Object.Instantiate(prefab);
+		trail.Launch(0, 100, 45, 0);
+		Engine.Step();
+		Assert.Equal(45 * Time.deltaTime, trail.transform.position.x, 3);
 	}
 
 	// Job 15: a reaction bubble starts hidden; restarted, it grows, shows its mark, then its tail, holds at full size
-	// unflipped under a mirrored parent, shrinks and hides itself, about 100 frames in all.
+	// unflipped under a mirrored parent, shrinks and hides itself, about 100 frames in all. Restarted, the bubble shows
+	// again; a bubble with the help mark shows its mark too.
 	[Fact]
 	public void Job15_ReactionBubbleGrowsHoldsAndShrinks()
 	{
 		var prefab = new GameObject("Bubble");
-		SpriteSM[] parts = Enumerable.Range(0, 8).Select(i => new GameObject("Part " + i).AddComponent<SpriteSM>()).ToArray();
+		SpriteSM[] parts = Enumerable.Range(0, 9).Select(i => new GameObject("Part " + i).AddComponent<SpriteSM>()).ToArray();
 		foreach (SpriteSM part in parts)
 		{
 			part.transform.parent = prefab.transform;
@@ -175,6 +180,8 @@ public class EffectsTests : GameTest
 		bubble.player4Sprite = parts[5];
 		bubble.exclamationSprite = parts[6];
 		bubble.questionSprite = parts[7];
+		bubble.helpSprite = parts[8];
+		ReactionBubble helpBubble = Object.Instantiate(bubble);
 		bubble = Object.Instantiate(bubble);
 		Assert.False(bubble.gameObject.activeSelf);
 		var head = new GameObject("Head");
@@ -195,5 +202,11 @@ public class EffectsTests : GameTest
 		Assert.True(bubble.gameObject.activeSelf);
 		Engine.Step(25);
 		Assert.False(bubble.gameObject.activeSelf);
+		bubble.RestartBubble(ReactionType.Player1);
+		helpBubble.transform.parent = head.transform;
+		helpBubble.RestartBubble(ReactionType.Help);
+		Engine.Step(40);
+		Assert.True(bubble.bubbleSprite.gameObject.activeSelf);
+		Assert.True(helpBubble.helpSprite.color.a > 0 && helpBubble.helpSprite.width > 0);
 	}
 }

@@ -63,7 +63,7 @@ public class HealthTests : FightTest
 	}
 
 	// Job 6 (issue 9 item 4): a knocked-down fighter can't dash away; after timeBeforeRecovery a double
-	// tap recovers it instead.
+	// tap recovers it instead. Hit again in the air, it waits timeBeforeRecovery from that hit.
 	[Fact]
 	public void Job06_KnockedDownFighterRecoversInsteadOfDashing()
 	{
@@ -74,6 +74,10 @@ public class HealthTests : FightTest
 		Run("wait 50", "press RightArrow", "wait 2", "press RightArrow");
 		Assert.Equal("KnockedDown", Anim(P2));
 		Assert.Contains("Recover! ", Lines);
+		Run("wait 20");
+		P2.Damage(new DamageObject(P1, 1, DamageType.Normal, 0, 400, 0, Vector3.zero, P2.transform.position));
+		Run("wait 40", "press RightArrow", "wait 2", "press RightArrow");
+		Assert.Single(Lines, "Recover! ");
 	}
 
 	// Job 6 (issue 9 item 5): a beheaded body lands, the death gong sounds and blood flows from it.
