@@ -86,7 +86,7 @@ public class Character : Unit
 	{
 		base.Start ();
 
-		healthHolder = (HealthSpirits)Instantiate(healthHolderPrefab, transform.position, Quaternion.identity);
+		healthHolder = Instantiate(healthHolderPrefab, transform.position, Quaternion.identity);
 		healthHolder.hero = this;
 		if (invulnerable)
 		{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CharacterAnimator : MonoBehaviour
+public class CharacterAnimator : MonoBehaviour
 {
 	public bool animating;
 	protected float counter;

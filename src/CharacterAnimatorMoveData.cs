@@ -21,7 +21,7 @@ public class CharacterAnimatorMoveData : CharacterAnimator
 		for ( int i = 0; i < moves.Length; i++ )
 		{
 			string name = moves[i].name;
-			moves[i] = Instantiate( moves[i], transform.position, Quaternion.identity ) as MoveData;
+			moves[i] = Instantiate( moves[i], transform.position, Quaternion.identity );
 			moves[i].name = name;
 			moves[i].transform.parent = transform;
 			moves[i].HideFrames();

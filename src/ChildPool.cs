@@ -29,7 +29,7 @@ public class ChildPool<T> where T : Component
 	{
 		while (_elements.Count < count)
 		{
-			GameObject element = (GameObject)Object.Instantiate(_prefab);
+			GameObject element = Object.Instantiate(_prefab);
 			element.transform.parent = _parent;
 			element.transform.localPosition = _prefab.transform.localPosition;
 			_elements.Add(element.GetComponent<T>());

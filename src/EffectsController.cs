@@ -77,7 +77,7 @@ public class EffectsController : MonoBehaviour
 
 	public static void CreateDustPlume( float x, float y, float xI, float yI )
 	{
-		Puff effect = (Puff)Instantiate( instance.dustPlumePrefab, new Vector3( x, y, 7 ), Quaternion.identity );
+		Puff effect = Instantiate( instance.dustPlumePrefab, new Vector3( x, y, 7 ), Quaternion.identity );
 		effect.SetVelocity( new Vector3( xI, yI, 0 ) );
 
 		if ( LevelController.HasInstance() )
@@ -86,7 +86,7 @@ public class EffectsController : MonoBehaviour
 
 	public static void CreateDustAttack( float x, float y, int direction, float xI, float yI )
 	{
-		Puff effect = (Puff)Instantiate( instance.dustAttackPrefab, new Vector3( x, y, 7 ), Quaternion.identity );
+		Puff effect = Instantiate( instance.dustAttackPrefab, new Vector3( x, y, 7 ), Quaternion.identity );
 		effect.transform.localScale = new Vector3( direction, 1, 1 );
 		effect.SetVelocity( new Vector3( xI, yI, 0 ) );
 
@@ -240,7 +240,7 @@ public class EffectsController : MonoBehaviour
 			{
 				tempOffset = Random.onUnitSphere * 8.0f;
 				tempOffset.z = 0.0f;
-				Shrapnel newShrapnel = (Shrapnel)Instantiate( gibHolder.gibs[i] );
+				Shrapnel newShrapnel = Instantiate( gibHolder.gibs[i] );
 
 				newShrapnel.Launch( gibHolder.gibs[i].transform.localPosition.x + x,
 					gibHolder.gibs[i].transform.localPosition.y + y,
@@ -259,7 +259,7 @@ public class EffectsController : MonoBehaviour
 				tempOffset.z = 0.0f;
 
 				int gibIndex = Random.Range( 0, gibHolder.gibs.Length );
-				Shrapnel newShrapnel = (Shrapnel)Instantiate( gibHolder.gibs[gibIndex] );
+				Shrapnel newShrapnel = Instantiate( gibHolder.gibs[gibIndex] );
 
 				newShrapnel.Launch( gibHolder.gibs[gibIndex].transform.localPosition.x + x,
 					gibHolder.gibs[gibIndex].transform.localPosition.y + y,
@@ -295,9 +295,7 @@ public class EffectsController : MonoBehaviour
 	public static void CreateDistortShrapnel( ShrapnelEffectType shrapnelType, float x, float y, float radius, float force, float count,
 		float xI, float yI )
 	{
-		Vector3 origin = new Vector3( x, y, 0 );
-
-		CreateShrapnel( shrapnelType, origin.x, origin.y, radius, force, count, xI, yI );
+		CreateShrapnel( shrapnelType, x, y, radius, force, count, xI, yI );
 	}
 
 	//Creates shrapnel that is a prefab based on the shrapnelType argument
@@ -313,7 +311,7 @@ public class EffectsController : MonoBehaviour
 			tempOffset = Random.onUnitSphere * radius;
 			tempOffset.z = 0.0f;
 
-			Shrapnel newShrapnel = (Shrapnel)Instantiate( instance.GetShrapnelPrefab( shrapnelType ) );
+			Shrapnel newShrapnel = Instantiate( instance.GetShrapnelPrefab( shrapnelType ) );
 
 			newShrapnel.Launch( tempOffset.x + x, tempOffset.y + y, tempOffset.x * force / radius + xI, tempOffset.y * force / radius + yI );
 		} //End for i
@@ -332,7 +330,7 @@ public class EffectsController : MonoBehaviour
 			tempOffset = Random.onUnitSphere * radius;
 			tempOffset.z = 0.0f;
 
-			Shrapnel newShrapnel = Instantiate( shrapnelPrefab ) as Shrapnel;
+			Shrapnel newShrapnel = Instantiate( shrapnelPrefab );
 
 			newShrapnel.Launch( tempOffset.x + x, tempOffset.y + y, tempOffset.x * force / radius + xI, tempOffset.y * force / radius + yI );
 
@@ -349,7 +347,7 @@ public class EffectsController : MonoBehaviour
 			tempOffset = Random.onUnitSphere * radius;
 			tempOffset.z = 0.0f;
 
-			Shrapnel newShrapnel = Instantiate( prefab ) as Shrapnel;
+			Shrapnel newShrapnel = Instantiate( prefab );
 
 			newShrapnel.Launch( tempOffset.x + x, tempOffset.y + y, tempOffset.x * force / radius + xI, tempOffset.y * force / radius + yI );
 
@@ -359,7 +357,7 @@ public class EffectsController : MonoBehaviour
 	public static void CreateSlashEffect( float x, float y, Vector2 direction )
 	{
 		float angle = ObnozoMath.GetAngle( direction );
-		HitSlashEffect effect = (HitSlashEffect)Instantiate( instance.slashPrefab,
+		Instantiate( instance.slashPrefab,
 			new Vector3( x, y, 0 ), Quaternion.Euler( 0, 0, ( angle ) * Mathf.Rad2Deg * Random.Range( 0.95f, 1.05f ) ) );
 	}
 
@@ -385,7 +383,7 @@ public class EffectsController : MonoBehaviour
 				float angle = startAngleRadians + totalLength * ( ( ( i ) / ( count - 1.0f ) ) ) + ( ( Random.value ) * 0.5f - 0.25f )
 					* totalLength / count;
 				tempOffset = ObnozoMath.Point3OnCircle( angle, 1.0f );
-				Shrapnel newShrapnel = (Shrapnel)Instantiate( instance.GetShrapnelPrefab( shrapnelType ) );
+				Shrapnel newShrapnel = Instantiate( instance.GetShrapnelPrefab( shrapnelType ) );
 
 				newShrapnel.Launch( tempOffset.x * radius + x, tempOffset.y * radius + y, tempOffset.x * force + xI, tempOffset.y * force + yI );
 			}
@@ -427,7 +425,7 @@ public class EffectsController : MonoBehaviour
 			tempOffset = Random.onUnitSphere * radius;
 			tempOffset.z = 0.0f;
 
-			Shrapnel newShrapnel = Instantiate( shrapnelPrefab ) as Shrapnel;
+			Shrapnel newShrapnel = Instantiate( shrapnelPrefab );
 
 			newShrapnel.GetComponent<Renderer>().sharedMaterial = sharedMaterial;
 			newShrapnel.Launch( tempOffset.x + x, tempOffset.y + y, tempOffset.x * force / radius + xI, tempOffset.y * force / radius + yI );
@@ -439,7 +437,7 @@ public class EffectsController : MonoBehaviour
 	//the effect where it is instead of another transform being created over top.
 	public static void CreateBloodStream( Transform t, Vector3 pos, float xI, float yI )
 	{
-		Shrapnel newShrapnel = Instantiate( instance.gibWithBloodStreamsPrefab, pos, Quaternion.identity ) as Shrapnel;
+		Shrapnel newShrapnel = Instantiate( instance.gibWithBloodStreamsPrefab, pos, Quaternion.identity );
 		newShrapnel.Launch( pos.x, pos.y, xI, yI );
 
 		t.parent = newShrapnel.transform;
@@ -464,7 +462,7 @@ public class EffectsController : MonoBehaviour
 
 	public static GlowSudden CreateGlow( float x, float y, float size, Color color )
 	{
-		var effect = (GlowSudden)Instantiate( instance.explosionGlow1Prefab, new Vector3( x, y, 0 ), Quaternion.identity );
+		var effect = Instantiate( instance.explosionGlow1Prefab, new Vector3( x, y, 0 ), Quaternion.identity );
 		effect.GetComponent<SpriteSM>().width = effect.GetComponent<SpriteSM>().height = size;
 		effect.GetComponent<SpriteSM>().SetColor( color );
 		effect.GetComponent<SpriteSM>().UpdateUVs();
@@ -536,7 +534,7 @@ public class EffectsController : MonoBehaviour
 	//load a random one of the same type, thus ending up with different sprites, like varied number of flames in a flame effect
 	public static Puff CreatePuffEffect( PuffEffectType puffPrefabType, float x, float y, float delay, float eulerAngleZ, float scaleM, float frameRateM, Vector3 velocity )
 	{
-		Puff newPuff = (Puff)Instantiate( instance.GetPuffPrefab( puffPrefabType ), new Vector3( x, y, 0 ), Quaternion.identity );
+		Puff newPuff = Instantiate( instance.GetPuffPrefab( puffPrefabType ), new Vector3( x, y, 0 ), Quaternion.identity );
 		newPuff.Restart( instance.GetPuffPrefab( puffPrefabType ) );
 
 		if ( velocity != Vector3.zero )
@@ -564,7 +562,7 @@ public class EffectsController : MonoBehaviour
 	//Same as above but you set which prefab type will be instantiated
 	public static void CreatePuffEffect( Puff prefab, float x, float y, float delay, float eulerAngleZ, float scaleM, float frameRateM, Vector3 velocity )
 	{
-		Puff newPuff = (Puff)Instantiate( prefab, new Vector3( x, y, 0 ), Quaternion.identity );
+		Puff newPuff = Instantiate( prefab, new Vector3( x, y, 0 ), Quaternion.identity );
 		newPuff.Restart( prefab );
 
 		if ( velocity != Vector3.zero )

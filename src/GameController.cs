@@ -70,7 +70,7 @@ public static class GameController
             Sound.GetInstance()
                 .PlaySoundEffectAt(Sound.SoundHolder.victoryStingSounds, 0.6f, Camera.main.transform.position, 1f);
             yield return new WaitForSeconds(4f);
-            yield return SingletonBehaviour<UIController>.Instance.ShowScores();
+            yield return UIController.Instance.ShowScores();
         }
         yield return new WaitForSeconds(3f);
         _recentScores = new int[4];
@@ -94,14 +94,14 @@ public static class GameController
         _timeScaleWhenPaused = Time.timeScale;
         Time.timeScale = 0;
         _isPaused = true;
-        SingletonBehaviour<UIController>.Instance.PauseMenu.Show();
+        UIController.Instance.PauseMenu.Show();
     }
 
     public static void UnPause()
     {
         Time.timeScale = _timeScaleWhenPaused;
         _isPaused = false;
-        SingletonBehaviour<UIController>.Instance.PauseMenu.Hide();
+        UIController.Instance.PauseMenu.Hide();
     }
 
     public static void StartGame(int numPlayers)

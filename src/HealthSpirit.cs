@@ -29,7 +29,7 @@ public class HealthSpirit : MonoBehaviour {
 	}
 	
 	void Start () {
-		frame = (int) (Random.Range(0,8));
+		frame = Random.Range(0,8);
 		counter = Random.value * frameRate;
 	}
 	

@@ -19,7 +19,7 @@ public class HealthSpirits : MonoBehaviour {
 	
 	public void AddSpirit( int i, int health ){
 		Vector3 pos = ObnozoMath.Point3OnCircle((Mathf.PI*2)/health*i/3,30);
-		spirits.Add( (HealthSpirit) Instantiate( spiritPrefab, transform.TransformPoint(pos), Quaternion.identity ) );
+		spirits.Add( Instantiate( spiritPrefab, transform.TransformPoint(pos), Quaternion.identity ) );
 		spirits[spirits.Count-1].transform.parent = transform;
 		spirits[spirits.Count-1].spriteHolder = this;
 		spirits[spirits.Count-1].heroColor = HeroController.instance.heroColours[hero.playerNum];
@@ -30,7 +30,7 @@ public class HealthSpirits : MonoBehaviour {
 		spirits[spirits.Count-1].Pop();
 		spirits.RemoveAt(spirits.Count-1);
 		if( !HeroController.instance.doingRoundEndFanfare ){
-			Sound.GetInstance().PlaySoundEffectAt( hero.soundHolder.healthOrbLifeLoss, 0.5f, transform.position, 2f-(float)hero.tempHealth/(float)hero.maxHealth * 1.5f );
+			Sound.GetInstance().PlaySoundEffectAt( hero.soundHolder.healthOrbLifeLoss, 0.5f, transform.position, 2f-(float)hero.tempHealth/hero.maxHealth * 1.5f );
 		}
 	}
 	

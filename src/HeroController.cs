@@ -157,11 +157,9 @@ public class HeroController : MonoBehaviour
 
 	private void RespawnPlayer( int playerNum, Vector3 position )
 	{
-		Character hero = heroes[ playerNum ];
-
 		Sound.GetInstance().PlayMainMusic();
 		
-		hero = Instantiate( heroPrefab, position.WithY( Camera.main.transform.position.y + Camera.main.orthographicSize + 3 ), Quaternion.identity ) as Character;
+		Character hero = Instantiate( heroPrefab, position.WithY( Camera.main.transform.position.y + Camera.main.orthographicSize + 3 ), Quaternion.identity );
 		hero.playerNum = playerNum;
 		hero.bloodColor = heroBloodColours[ playerNum ];
 		hero.maxHealth = 4;
@@ -208,7 +206,7 @@ public class HeroController : MonoBehaviour
 
 		Sound.GetInstance().PlaySoundEffect( Sound.SoundHolder.roundWinSting, 0.05f );
 
-		if ( currentRound == 3 || GameController.IsShowdown )
+		if ( currentRound == GameController.NUM_ROUNDS_PER_STAGE || GameController.IsShowdown )
 		{
 			doingRoundEndFanfare = false;
 			GameController.EndStage();
@@ -221,7 +219,7 @@ public class HeroController : MonoBehaviour
 
 			Sound.GetInstance().PlayMainMusic();
 
-			CollectionExtensions.Shuffle<Vector3>( playerSpawnPositions );
+			playerSpawnPositions.Shuffle();
 
 			for ( int i = 0; i < 4; i++ )
 			{

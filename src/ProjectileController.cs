@@ -16,7 +16,7 @@ public class ProjectileController : MonoBehaviour
 	{
 		EffectsController.CreateGlow(x, y, 5 + Random.value * 15, Color.yellow);
 
-		tempProjectile = Instantiate(projectilePrefab, new Vector3(x, y, 0), Quaternion.identity) as Projectile;
+		tempProjectile = Instantiate(projectilePrefab, new Vector3(x, y, 0), Quaternion.identity);
 		projectiles.Add(tempProjectile);
 		tempProjectile.Fire(x, y, xI, yI, playerNum);
 		return tempProjectile;

@@ -591,7 +591,7 @@ public class Punchy : Character
 			} else if (health > 0 && health - damageObject.damage <= 0 && damageObject.direction.y > Mathf.Abs(damageObject.direction.x)) {
 				StartAnimation("DecapitatedKnockedDown", true, 0);
 				isDecapitated = true;
-				Rigidbody head = (Rigidbody) Instantiate(decapitatedHeadPrefab, transform.position + new Vector3(transform.localScale.x * 3, 7, 0), Quaternion.identity);	
+				Rigidbody head = Instantiate(decapitatedHeadPrefab, transform.position + new Vector3(transform.localScale.x * 3, 7, 0), Quaternion.identity);	
 				head.velocity = damageObject.direction * (1.2f + UnityEngine.Random.value * 0.4f);
 				head.gameObject.SetActive(true);
 				head.maxAngularVelocity = 25;

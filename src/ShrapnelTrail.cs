@@ -36,7 +36,7 @@ public class ShrapnelTrail : Shrapnel
 	
 	protected override void Update()
 	{
-		float trueT = Mathf.Clamp(Time.deltaTime, 0f, 0.033400002f);
+		float trueT = Mathf.Clamp(Time.deltaTime, 0f, 0.0334f);
 		float trueXI = trueT * xI;
 		float trueYI = trueT * yI;
 			

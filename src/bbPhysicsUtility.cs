@@ -245,8 +245,7 @@ public class bbPhysicsUtility
     {
         // On level ground the range reduces to v²·sin(2θ)/g, with the angle in radians.
         if (Mathf.Abs( targetHeightOffset ) <= Mathf.Epsilon ) {
-            float varG = speed * speed * Mathf.Sin(2 * argElevationAngle) / gravity;
-            return varG;
+            return speed * speed * Mathf.Sin(2 * argElevationAngle) / gravity;
         }
 
         float uSinAtheta = speed * Mathf.Sin(argElevationAngle);
