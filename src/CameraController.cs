@@ -135,8 +135,8 @@ public class CameraController : MonoBehaviour
 		}
 	}
 	
-	public void RegisterEdgeRenderers(Renderer _newEdge)
+	public void RegisterEdgeRenderers(Renderer newEdge)
 	{
-		edgeRenderers.Add(_newEdge);
+		edgeRenderers.Add(newEdge);
 	}
 }

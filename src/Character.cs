@@ -93,7 +93,7 @@ public class Character : Unit
 			healthHolder.gameObject.SetActive(false);
 		}
 
-		groundHeight = GetGroundHeightGround ();
+		groundHeight = GetGroundHeight ();
 		if (groundHeight < y - 10)
 		{
 			actionState = ActionState.Falling;
@@ -515,7 +515,7 @@ public class Character : Unit
 
 	protected virtual void RunMovement()
 	{
-		groundHeight = GetGroundHeightGround ();
+		groundHeight = GetGroundHeight ();
 		if (actionState != ActionState.Falling)
 		{
 			if (groundHeight < y - 1)
@@ -562,7 +562,7 @@ public class Character : Unit
 		return y < groundHeight + justHeight && yI < 0;
 	}
 
-	protected float GetGroundHeightGround()
+	protected float GetGroundHeight()
 	{
 		var mask = groundLayer;
 		if (actionState != ActionState.ClimbingLadder && yI <= 0)

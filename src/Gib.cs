@@ -9,10 +9,10 @@ public class Gib : Shrapnel {
 	public void CopyGib(Gib gib) {
 		GetComponent<Renderer>().sharedMaterial = gib.GetComponent<Renderer>().sharedMaterial;
 		
-		SpriteSM _sprite = gib.GetSprite();
-		sprite.SetLowerLeftPixel(_sprite.lowerLeftPixel);
-		sprite.SetSize(_sprite.width, _sprite.height);
-		sprite.SetPixelDimensions(_sprite.pixelDimensions);
+		SpriteSM gibSprite = gib.GetSprite();
+		sprite.SetLowerLeftPixel(gibSprite.lowerLeftPixel);
+		sprite.SetSize(gibSprite.width, gibSprite.height);
+		sprite.SetPixelDimensions(gibSprite.pixelDimensions);
 	}
 	
 	public SpriteSM GetSprite() {

@@ -233,11 +233,11 @@ public class HeroController : MonoBehaviour
 		}
 	}
 
-	public static void Death( int playernum )
+	public static void Death( int playerNum )
 	{
-		instance.playerDeaths[ playernum ]++;
-		var graves = new GraveStone[][] { instance.hero1Graves, instance.hero2Graves, instance.hero3Graves, instance.hero4Graves }[ playernum ];
-		if ( instance.playerDeaths[ playernum ] <= graves.Length ) graves[ instance.playerDeaths[ playernum ] - 1 ].gameObject.SetActive( true );
+		instance.playerDeaths[ playerNum ]++;
+		var graves = new GraveStone[][] { instance.hero1Graves, instance.hero2Graves, instance.hero3Graves, instance.hero4Graves }[ playerNum ];
+		if ( instance.playerDeaths[ playerNum ] <= graves.Length ) graves[ instance.playerDeaths[ playerNum ] - 1 ].gameObject.SetActive( true );
 
 		int remaining = 0;
 		int lastIndex = -1;

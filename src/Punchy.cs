@@ -633,8 +633,8 @@ public class Punchy : Character
 		return animator.GetCurrentAnimationName() == "KnockedDown" || animator.GetCurrentAnimationName() == "BackTumble" || animator.GetCurrentAnimationName() == "DecapitatedKnockedDown";
 	}
 	
-	protected string GetStrikeAnimationName(string currentAnimationNAme) {
-		switch (currentAnimationNAme) {
+	protected string GetStrikeAnimationName(string currentAnimationName) {
+		switch (currentAnimationName) {
 			case "Dash_Forward_Sword_Anticipation":
 				return "Dash_Forward_Sword";
 			case "LandForwardRoll":
@@ -756,7 +756,7 @@ public class Punchy : Character
 	public override void StartAttack1() {
 		if (animator.CanReleaseAttack()) {
 			base.StartAttack1();
-			bool unfound = false;
+			bool mustCheckFacing = false;
 			if (animator.GetCurrentAnimationName() == "Standing_DownStrike_Sword") {
 				Sound.GetInstance().PlaySoundEffectAt(soundHolder.extraEffortChantSounds, soundHolder.extraEffortChantVolume, transform.position);
 				StartAnimation("Standing_Somersault_Forward_Attack", false, 0);
@@ -775,10 +775,10 @@ public class Punchy : Character
 				
 			} else if (actionState != ActionState.Falling) {
 				if (player.down) {
-					unfound = StartAnimation("AirSmackDownNormalAnticipation", false, 0);	
+					mustCheckFacing = StartAnimation("AirSmackDownNormalAnticipation", false, 0);	
 					
 				} else if (player.up) {
-					unfound = StartAnimation("StandingAttackNormalAnticipation", false, 0);
+					mustCheckFacing = StartAnimation("StandingAttackNormalAnticipation", false, 0);
 				} else if (player.left || player.right) {
 					if (player.left) {
 						Face(-1);
@@ -786,36 +786,36 @@ public class Punchy : Character
 						Face(1);
 					}
 					xI = 0;
-					unfound = StartAnimation("StandingAttackNormalAnticipation", false, 0);
-					unfound = false;
+					mustCheckFacing = StartAnimation("StandingAttackNormalAnticipation", false, 0);
+					mustCheckFacing = false;
 				} else {
 					if ((player.right && transform.localScale.x > 0) || (player.left && transform.localScale.x < 0)) {
-						unfound = StartAnimation("StandingAttackNormalAnticipation", false, 0);
+						mustCheckFacing = StartAnimation("StandingAttackNormalAnticipation", false, 0);
 					} else {
-						unfound = StartAnimation("StandingAttackNormalAnticipation", false, 0);
+						mustCheckFacing = StartAnimation("StandingAttackNormalAnticipation", false, 0);
 					}
 				}
 			} else {
 				CheckFacing();
 				if (player.up) {
-					unfound = StartAnimation("AirAttackNormalAnticipation", false, 0);
+					mustCheckFacing = StartAnimation("AirAttackNormalAnticipation", false, 0);
 					
 					if (player.left) {
 						Face(-1);
-						unfound = false;
+						mustCheckFacing = false;
 					} else if (player.right) {
-						unfound = false;
+						mustCheckFacing = false;
 						Face(1);
 					}
 					
 				} else if (player.down) {
-					unfound = StartAnimation("AirSmackDownNormalAnticipation", false, 0);
+					mustCheckFacing = StartAnimation("AirSmackDownNormalAnticipation", false, 0);
 					
 					if (player.left) {
 						Face(-1);
-						unfound = false;
+						mustCheckFacing = false;
 					} else if (player.right) {
-						unfound = false;
+						mustCheckFacing = false;
 						Face(1);
 					}	
 				} else if (player.left || player.right) {	
@@ -824,19 +824,19 @@ public class Punchy : Character
 					} else if (player.right) {
 						Face(1);
 					}
-					unfound = StartAnimation("AirAttackNormalAnticipation", false, 0);
-					unfound = false;
+					mustCheckFacing = StartAnimation("AirAttackNormalAnticipation", false, 0);
+					mustCheckFacing = false;
 				} else {
 					if ((player.right && transform.localScale.x > 0) || (player.left && transform.localScale.x < 0)) {
-						unfound = StartAnimation("AirAttackNormalAnticipation", false, 0);
+						mustCheckFacing = StartAnimation("AirAttackNormalAnticipation", false, 0);
 					} else {
-						unfound = StartAnimation("AirAttackNormalAnticipation", false, 0);
+						mustCheckFacing = StartAnimation("AirAttackNormalAnticipation", false, 0);
 					}
 					
 				}
 				
 			}
-			if (unfound) {
+			if (mustCheckFacing) {
 				CheckFacing();	
 			}
 
@@ -990,8 +990,8 @@ public class Punchy : Character
 		}
 	}
 	
-	public override void SetLosingHealth (bool damage) {
-		losingHealth = damage;
+	public override void SetLosingHealth (bool losingHealth) {
+		this.losingHealth = losingHealth;
 	}
 	
 	
@@ -1128,7 +1128,7 @@ public class Punchy : Character
 	}
 	
 	public override void PressDown() {
-		groundHeight = GetGroundHeightGround();
+		groundHeight = GetGroundHeight();
 		if (actionState == ActionState.Idle && y < groundHeight + 3) {
 			if (player.left || player.right) {
 				if (animator.GetCurrentAnimationName() == "RunForward" || animator.GetCurrentAnimationName() == "DashForward") {

@@ -6,13 +6,13 @@ public static class bbGeometryUtility
 	// Saves having to this.normalized then multiply by magnitude seperately.
 	public static Vector3 AtMagnitude (Vector3 argVector, float argMagnitude)
 	{
-		float num = argVector.magnitude;
-		if (num == 0F)
+		float mag = argVector.magnitude;
+		if (mag == 0F)
 		{
 			return argVector;
 		}
-		num = argMagnitude / num;
-		return new Vector3(argVector.x * num, argVector.y * num, argVector.z * num);
+		mag = argMagnitude / mag;
+		return new Vector3(argVector.x * mag, argVector.y * mag, argVector.z * mag);
 	}
 
 	public static Vector3 AddedMagnitude (Vector3 argVector, float argMagnitude)
@@ -229,8 +229,8 @@ public static class bbGeometryUtility
 			argMu = 0F;
 			return false;
 		}
-		float num = Vector3.Dot(argPlaneNormal, argRayOrigin);
-		argMu = (argPlaneDistance - num) / d;
+		float originDistance = Vector3.Dot(argPlaneNormal, argRayOrigin);
+		argMu = (argPlaneDistance - originDistance) / d;
 		return true;
 	}
 

@@ -564,8 +564,8 @@ public static class bbMath
         // same way have no angle to blend over, and are blended linearly instead.
         float angle = Mathf.Acos(Mathf.Clamp(Vector3.Dot(start.normalized, end.normalized), -1, 1));
         if (angle.IsZero()) return Lerp(start, end, t);
-        float invAngle = Mathf.Sin(angle);
-        return Mathf.Sin((1 - t) * angle) / invAngle * start + Mathf.Sin(t * angle) / invAngle * end;
+        float sinAngle = Mathf.Sin(angle);
+        return Mathf.Sin((1 - t) * angle) / sinAngle * start + Mathf.Sin(t * angle) / sinAngle * end;
     }
 
     /// <summary>
