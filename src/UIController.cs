@@ -1,113 +1,14 @@
 /*
- * Draws each player's score as groups of five tally strokes, and runs the round-start fanfare and
- * the end-of-round tally. UIController hides its banner images in Start, then plays a timed
- * coroutine of gongs, splatters, text and sparks. IsDoingIntroFanfare reads true while that
- * coroutine runs. ShowScores activates one ScoreCounter per playing slot and counts each one up
- * from last round's total to the current total. ScoreCounter splits a score into full and partial
- * markers kept in a child pool and colours them for its player, and each ScoreMarker shows a value
- * by toggling its stroke images.
+ * Runs the round-start fanfare and the end-of-round tally. UIController hides its banner images in
+ * Start, then plays a timed coroutine of gongs, splatters, text and sparks. IsDoingIntroFanfare
+ * reads true while that coroutine runs. ShowScores activates one ScoreCounter per playing slot and
+ * counts each one up from last round's total to the current total.
  */
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-
-public class ScoreCounter : MonoBehaviour
-{
-  [SerializeField]
-  private GameObject _markerPrefab;
-
-  [SerializeField]
-  private int _playerNum;
-
-  /// <summary>
-  /// Created in Awake, so SetScore must not run before Awake.
-  /// </summary>
-  private ChildPool<ScoreMarker> _markers;
-  private int _score;
-
-  public int Score { get { return _score; } }
-
-  void Awake()
-  {
-    _markers = new ChildPool<ScoreMarker>(transform, _markerPrefab, 5);
-  }
-
-  public void SetScore(int score)
-  {
-    _score = score;
-
-    // Splits the score into full five-stroke markers plus one partial marker for the remainder.
-    // For 13 that gives two markers of 5 and one of 3, and for 10 just two markers of 5 with no
-    // partial one.
-    int doubleMarkerValues = Mathf.FloorToInt((score / 5f));
-    int singleMarkerValue = score % 5;
-    _markers.SetElementCount(singleMarkerValue == 0 ? doubleMarkerValues : doubleMarkerValues + 1);
-
-    for (int i = 0; i < _markers.ElementCount; ++i)
-    {
-      // The colour is looked up by _playerNum in the hero controller's list, so that list needs an
-      // entry for every player slot in use.
-      _markers[i].SetColour(HeroController.instance.heroUIColours[_playerNum]);
-      if (i < doubleMarkerValues)
-      {
-        _markers[i].SetValue(5);
-      }
-      else
-      {
-        _markers[i].SetValue(singleMarkerValue);
-      }
-    }
-  }
-
-  [ContextMenu("Set Random Score")]
-  private void SetRandomScore()
-  {
-    gameObject.SetActive(true);
-    SetScore(UnityEngine.Random.Range(10, 20));
-  }
-}
-
-public class ScoreMarker : MonoBehaviour
-{
-  [SerializeField]
-  private Image[] _markers;
-
-  [SerializeField]
-  private Sprite[] _horizontalSprites;
-
-  [SerializeField]
-  private Sprite[] _verticalSprites;
-
-  void Awake()
-  {
-    for (int i = 0; i < _markers.Length; ++i)
-    {
-      // The first four strokes get a random upright sprite and any later strokes a random
-      // horizontal one, which gives the crossed tally look. The choice is made once, when the
-      // marker wakes.
-      _markers[i].sprite = RandomUtils.Choose(i < 4 ? _verticalSprites : _horizontalSprites);
-    }
-  }
-
-  public void SetColour(Color colour)
-  {
-    for (int i = 0; i < _markers.Length; ++i)
-    {
-      _markers[i].color = colour;
-    }
-  }
-
-  public void SetValue(int value)
-  {
-    for (int i = 0; i < _markers.Length; ++i)
-    {
-      // Shows exactly the first value strokes, so a value of zero hides them all.
-      _markers[i].gameObject.SetActive(i < value);
-    }
-  }
-}
 
 public class UIController : SingletonBehaviour<UIController>
 {
