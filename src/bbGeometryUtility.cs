@@ -465,7 +465,7 @@ public static class bbGeometryUtility
 
 	public static void TransformDirection (Vector3[] argVerts, Transform argTransform)
 	{
-		bbGeometryUtility.TransformDirection(argVerts, argTransform, false);
+		TransformDirection(argVerts, argTransform, false);
 	}
 
 	public static void TransformDirection (Vector3[] argVerts, Transform argTransform, bool argInverse)
@@ -493,7 +493,7 @@ public static class bbGeometryUtility
 
 	public static Vector3[] TransformedDirection (Vector3[] argVerts, Transform argTransform)
 	{
-		return bbGeometryUtility.TransformedDirection(argVerts, argTransform, false);
+		return TransformedDirection(argVerts, argTransform, false);
 	}
 
 	public static Vector3[] TransformedDirection (Vector3[] argVerts, Transform argTransform, bool argInverse)
@@ -523,7 +523,7 @@ public static class bbGeometryUtility
 
 	public static Vector3[] TransformedPoint (Vector3[] argVerts, Transform argTransform)
 	{
-		return bbGeometryUtility.TransformedPoint(argVerts, argTransform, false);
+		return TransformedPoint(argVerts, argTransform, false);
 	}
 
 	public static Vector3[] TransformedPoint (Vector3[] argVerts, Transform argTransform, bool argInverse)

@@ -1,9 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 public class bbPolyLineUtility
 {
-    public bbPolyLineUtility()
-    {
-    }
-
     public static float[] CatmullRomSpline(float[] argKnots, int argStepCount, bool argClosed)
     {
         int trim;
@@ -23,12 +22,12 @@ public class bbPolyLineUtility
         float[] spline = new float[count * argStepCount + 1];
         for (int i = 0; i < count; i++)
         {
-            bbPolyLineUtility.CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
+            CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
         }
         return spline;
     }
 
-    public static UnityEngine.Vector2[] CatmullRomSpline(UnityEngine.Vector2[] argKnots, int argStepCount, bool argClosed)
+    public static Vector2[] CatmullRomSpline(Vector2[] argKnots, int argStepCount, bool argClosed)
     {
         int trim;
         if (argClosed)
@@ -42,17 +41,17 @@ public class bbPolyLineUtility
         int count = argKnots.Length - trim;
         if (count < 1)
         {
-            return new UnityEngine.Vector2[0];
+            return new Vector2[0];
         }
-        UnityEngine.Vector2[] spline = new UnityEngine.Vector2[count * argStepCount + 1];
+        Vector2[] spline = new Vector2[count * argStepCount + 1];
         for (int i = 0; i < count; i++)
         {
-            bbPolyLineUtility.CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
+            CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
         }
         return spline;
     }
 
-    public static UnityEngine.Vector3[] CatmullRomSpline(UnityEngine.Vector3[] argKnots, int argStepCount, bool argClosed)
+    public static Vector3[] CatmullRomSpline(Vector3[] argKnots, int argStepCount, bool argClosed)
     {
         int trim;
         if (argClosed)
@@ -66,17 +65,17 @@ public class bbPolyLineUtility
         int count = argKnots.Length - trim;
         if (count < 1)
         {
-            return new UnityEngine.Vector3[0];
+            return new Vector3[0];
         }
-        UnityEngine.Vector3[] spline = new UnityEngine.Vector3[count * argStepCount + 1];
+        Vector3[] spline = new Vector3[count * argStepCount + 1];
         for (int i = 0; i < count; i++)
         {
-            bbPolyLineUtility.CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
+            CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
         }
         return spline;
     }
 
-    public static UnityEngine.Vector4[] CatmullRomSpline(UnityEngine.Vector4[] argKnots, int argStepCount, bool argClosed)
+    public static Vector4[] CatmullRomSpline(Vector4[] argKnots, int argStepCount, bool argClosed)
     {
         int trim;
         if (argClosed)
@@ -90,12 +89,12 @@ public class bbPolyLineUtility
         int count = argKnots.Length - trim;
         if (count < 1)
         {
-            return new UnityEngine.Vector4[0];
+            return new Vector4[0];
         }
-        UnityEngine.Vector4[] spline = new UnityEngine.Vector4[count * argStepCount + 1];
+        Vector4[] spline = new Vector4[count * argStepCount + 1];
         for (int i = 0; i < count; i++)
         {
-            bbPolyLineUtility.CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
+            CatmullRomSplineSegment(spline, i * argStepCount, i, argKnots, argStepCount, argClosed);
         }
         return spline;
     }
@@ -143,12 +142,12 @@ public class bbPolyLineUtility
         }
     }
 
-    public static void CatmullRomSplineSegment(UnityEngine.Vector2[] argSpline, int argStartIndex, int argSegment, UnityEngine.Vector2[] argKnots, int argStepCount, bool argClosed)
+    public static void CatmullRomSplineSegment(Vector2[] argSpline, int argStartIndex, int argSegment, Vector2[] argKnots, int argStepCount, bool argClosed)
     {
-        UnityEngine.Vector2 previous;
-        UnityEngine.Vector2 current;
-        UnityEngine.Vector2 next;
-        UnityEngine.Vector2 afterNext;
+        Vector2 previous;
+        Vector2 current;
+        Vector2 next;
+        Vector2 afterNext;
         int knotCount = argKnots.Length;
         if (!argClosed && argSegment >= (knotCount - 1) || (argClosed && argSegment >= knotCount || knotCount == 0))
         {
@@ -186,16 +185,16 @@ public class bbPolyLineUtility
             float t = i * step;
             float t2 = t * t;
             float t3 = t2 * t;
-            argSpline[argStartIndex + i] = new UnityEngine.Vector2(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3));
+            argSpline[argStartIndex + i] = new Vector2(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3));
         }
     }
 
-    public static void CatmullRomSplineSegment(UnityEngine.Vector3[] argSpline, int argStartIndex, int argSegment, UnityEngine.Vector3[] argKnots, int argStepCount, bool argClosed)
+    public static void CatmullRomSplineSegment(Vector3[] argSpline, int argStartIndex, int argSegment, Vector3[] argKnots, int argStepCount, bool argClosed)
     {
-        UnityEngine.Vector3 previous;
-        UnityEngine.Vector3 current;
-        UnityEngine.Vector3 next;
-        UnityEngine.Vector3 afterNext;
+        Vector3 previous;
+        Vector3 current;
+        Vector3 next;
+        Vector3 afterNext;
         int knotCount = argKnots.Length;
         if (!argClosed && argSegment >= (knotCount - 1) || (argClosed && argSegment >= knotCount || knotCount == 0))
         {
@@ -237,16 +236,16 @@ public class bbPolyLineUtility
             float t = i * step;
             float t2 = t * t;
             float t3 = t2 * t;
-            argSpline[argStartIndex + i] = new UnityEngine.Vector3(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3), 0.5f * (z0 + z1 * t + z2 * t2 + z3 * t3));
+            argSpline[argStartIndex + i] = new Vector3(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3), 0.5f * (z0 + z1 * t + z2 * t2 + z3 * t3));
         }
     }
 
-    public static void CatmullRomSplineSegment(UnityEngine.Vector4[] argSpline, int argStartIndex, int argSegment, UnityEngine.Vector4[] argKnots, int argStepCount, bool argClosed)
+    public static void CatmullRomSplineSegment(Vector4[] argSpline, int argStartIndex, int argSegment, Vector4[] argKnots, int argStepCount, bool argClosed)
     {
-        UnityEngine.Vector4 previous;
-        UnityEngine.Vector4 current;
-        UnityEngine.Vector4 next;
-        UnityEngine.Vector4 afterNext;
+        Vector4 previous;
+        Vector4 current;
+        Vector4 next;
+        Vector4 afterNext;
         int knotCount = argKnots.Length;
         if (!argClosed && argSegment >= (knotCount - 1) || (argClosed && argSegment >= knotCount || knotCount == 0))
         {
@@ -292,31 +291,31 @@ public class bbPolyLineUtility
             float t = i * step;
             float t2 = t * t;
             float t3 = t2 * t;
-            argSpline[argStartIndex + i] = new UnityEngine.Vector4(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3), 0.5f * (z0 + z1 * t + z2 * t2 + z3 * t3), 0.5f * (w0 + w1 * t + w2 * t2 + w3 * t3));
+            argSpline[argStartIndex + i] = new Vector4(0.5f * (x0 + x1 * t + x2 * t2 + x3 * t3), 0.5f * (y0 + y1 * t + y2 * t2 + y3 * t3), 0.5f * (z0 + z1 * t + z2 * t2 + z3 * t3), 0.5f * (w0 + w1 * t + w2 * t2 + w3 * t3));
         }
     }
 
-    public static void DebugDraw(UnityEngine.Vector3[] argSpline, UnityEngine.Color argColor)
+    public static void DebugDraw(Vector3[] argSpline, Color argColor)
     {
         int length = argSpline.Length;
         for (int i = 1; i < length; i++)
         {
-            UnityEngine.Debug.DrawLine(argSpline[i - 1], argSpline[i], argColor);
+            Debug.DrawLine(argSpline[i - 1], argSpline[i], argColor);
         }
     }
 
-    public static float Length(UnityEngine.Vector3[] argSpline)
+    public static float Length(Vector3[] argSpline)
     {
         float total = 0f;
         int length = argSpline.Length;
         for (int i = 1; i < length; i++)
         {
-            total += UnityEngine.Vector3.Distance(argSpline[i - 1], argSpline[i]);
+            total += Vector3.Distance(argSpline[i - 1], argSpline[i]);
         }
         return total;
     }
 
-    public static float[] Lengths(out float argTotalLength, UnityEngine.Vector3[] argSpline)
+    public static float[] Lengths(out float argTotalLength, Vector3[] argSpline)
     {
         argTotalLength = 0f;
         int length = argSpline.Length - 1;
@@ -327,33 +326,33 @@ public class bbPolyLineUtility
         float[] lengths = new float[length];
         for (int i = 0; i < length; i++)
         {
-            lengths[i] = UnityEngine.Vector3.Distance(argSpline[i], argSpline[i + 1]);
+            lengths[i] = Vector3.Distance(argSpline[i], argSpline[i + 1]);
             argTotalLength += lengths[i];
         }
         return lengths;
     }
 
-    public static int MoveOnPath(out UnityEngine.Vector3 argPosition, out UnityEngine.Vector3 argDirection, UnityEngine.Vector3[] argWaypoints, int argStartIndex, UnityEngine.Vector3 argStartPosition, float argDistance)
+    public static int MoveOnPath(out Vector3 argPosition, out Vector3 argDirection, Vector3[] argWaypoints, int argStartIndex, Vector3 argStartPosition, float argDistance)
     {
         int waypointCount = argWaypoints.Length;
         int index = argStartIndex;
         float sqrStepLength = 1f;
-        float remainingDistance = UnityEngine.Mathf.Abs(argDistance);
+        float remainingDistance = Mathf.Abs(argDistance);
         argPosition = argStartPosition;
-        argDirection = UnityEngine.Vector3.forward;
-        while (remainingDistance > UnityEngine.Mathf.Epsilon && index < waypointCount)
+        argDirection = Vector3.forward;
+        while (remainingDistance > Mathf.Epsilon && index < waypointCount)
         {
             argDirection = argWaypoints[index] - argPosition;
             sqrStepLength = argDirection.sqrMagnitude;
             if (sqrStepLength > remainingDistance * remainingDistance)
             {
-                argPosition = argPosition + argDirection * (remainingDistance / UnityEngine.Mathf.Sqrt(sqrStepLength));
+                argPosition = argPosition + argDirection * (remainingDistance / Mathf.Sqrt(sqrStepLength));
                 break;
             }
             else
             {
                 argPosition = argWaypoints[index];
-                remainingDistance -= UnityEngine.Mathf.Sqrt(sqrStepLength);
+                remainingDistance -= Mathf.Sqrt(sqrStepLength);
                 index++;
             }
         }
@@ -361,46 +360,46 @@ public class bbPolyLineUtility
         return index - argStartIndex;
     }
 
-    public static UnityEngine.Vector3[] BezierSpline(UnityEngine.Vector3[] knots, int stepCount, bool closed)
+    public static Vector3[] BezierSpline(Vector3[] knots, int stepCount, bool closed)
     {
         int count = knots.Length / 4;
         if (count < 1)
         {
-            return new UnityEngine.Vector3[0];
+            return new Vector3[0];
         }
-        UnityEngine.Vector3[] spline = new UnityEngine.Vector3[count * stepCount + 1];
+        Vector3[] spline = new Vector3[count * stepCount + 1];
         for (int i = 0; i < count; i++)
         {
-            bbPolyLineUtility.BezierSplineSegment(spline, i * stepCount, i, knots, stepCount, closed);
+            BezierSplineSegment(spline, i * stepCount, i, knots, stepCount, closed);
         }
         return spline;
     }
 
-    public static void BezierSplineSegment(UnityEngine.Vector3[] spline, int startIndex, int segment, UnityEngine.Vector3[] knots, int stepCount, bool closed)
+    public static void BezierSplineSegment(Vector3[] spline, int startIndex, int segment, Vector3[] knots, int stepCount, bool closed)
     {
         int length = knots.Length;
         if (knots.Length % 4 != 0)
         {
-            UnityEngine.Debug.LogWarning(string.Format("Bezier knot count must be divisible by 4, got {0} (knots.Length)", knots.Length));
+            Debug.LogWarning(string.Format("Bezier knot count must be divisible by 4, got {0} (knots.Length)", knots.Length));
             return;
         }
         else if (knots.Length / 4 <= segment)
         {
-            UnityEngine.Debug.LogWarning(string.Format("Segment out of range, max {0} got {1} (knots.Length)", knots.Length / 4, segment));
+            Debug.LogWarning(string.Format("Segment out of range, max {0} got {1} (knots.Length)", knots.Length / 4, segment));
             return;
         }
         else if (spline.Length <= startIndex)
         {
-            UnityEngine.Debug.LogWarning(string.Format("StartIndex out of range, max {0} got {1} (spline.Length)", spline.Length, startIndex));
+            Debug.LogWarning(string.Format("StartIndex out of range, max {0} got {1} (spline.Length)", spline.Length, startIndex));
             return;
         }
         else
         {
             int firstKnot = 4 * segment;
-            UnityEngine.Vector3 p0 = knots[firstKnot];
-            UnityEngine.Vector3 p1 = (closed ? knots[(firstKnot + 1) % length] : knots[firstKnot + 1]);
-            UnityEngine.Vector3 p2 = (closed ? knots[(firstKnot + 2) % length] : knots[firstKnot + 2]);
-            UnityEngine.Vector3 p3 = (closed ? knots[(firstKnot + 3) % length] : knots[firstKnot + 3]);
+            Vector3 p0 = knots[firstKnot];
+            Vector3 p1 = (closed ? knots[(firstKnot + 1) % length] : knots[firstKnot + 1]);
+            Vector3 p2 = (closed ? knots[(firstKnot + 2) % length] : knots[firstKnot + 2]);
+            Vector3 p3 = (closed ? knots[(firstKnot + 3) % length] : knots[firstKnot + 3]);
             float cx = 3f * (p1.x - p0.x);
             float bx = 3f * (p2.x - p1.x) - cx;
             float ax = p3.x - p0.x - cx - bx;
@@ -420,20 +419,20 @@ public class bbPolyLineUtility
                 float t = i * step;
                 float t2 = t * t;
                 float t3 = t2 * t;
-                spline[startIndex + i] = new UnityEngine.Vector3(ax * t3 + bx * t2 + cx * t + p0.x, ay * t3 + by * t2 + cy * t + p0.y, az * t3 + bz * t2 + cz * t + p0.z);
+                spline[startIndex + i] = new Vector3(ax * t3 + bx * t2 + cx * t + p0.x, ay * t3 + by * t2 + cy * t + p0.y, az * t3 + bz * t2 + cz * t + p0.z);
             }
             return;
         }
     }
 
-    public static bool CatmullRomFunctionSample(out float output, UnityEngine.Vector2[] argKnots, float argTime)
+    public static bool CatmullRomFunctionSample(out float output, Vector2[] argKnots, float argTime)
     {
         if (argKnots == null)
         {
             output = 0f;
             return false;
         }
-        System.Collections.Generic.List<UnityEngine.Vector2> sortedKnots = new System.Collections.Generic.List<UnityEngine.Vector2>(argKnots);
+        List<Vector2> sortedKnots = new List<Vector2>(argKnots);
         int count = sortedKnots.Count;
         if (count < 1)
         {
@@ -445,11 +444,11 @@ public class bbPolyLineUtility
             output = sortedKnots[0].y;
             return true;
         }
-        sortedKnots.Sort(new System.Comparison<UnityEngine.Vector2>((UnityEngine.Vector2 a, UnityEngine.Vector2 b) => a.x.CompareTo(b.x)));
+        sortedKnots.Sort((a, b) => a.x.CompareTo(b.x));
         float maxX = sortedKnots[count - 1].x;
         for (int i = 0; i < count; i++)
         {
-            sortedKnots[i] = new UnityEngine.Vector2(sortedKnots[i].x / maxX, sortedKnots[i].y);
+            sortedKnots[i] = new Vector2(sortedKnots[i].x / maxX, sortedKnots[i].y);
         }
         argTime = argTime / maxX;
         if (argTime > 1f)
@@ -475,11 +474,11 @@ public class bbPolyLineUtility
             output = sortedKnots[count - 1].y;
             return true;
         }
-        argTime = UnityEngine.Mathf.InverseLerp(sortedKnots[segmentIndex].x, sortedKnots[segmentIndex + 1].x, argTime);
-        UnityEngine.Vector2 previous = sortedKnots[(segmentIndex > 0 ? segmentIndex - 1 : 0)];
-        UnityEngine.Vector2 current = sortedKnots[segmentIndex];
-        UnityEngine.Vector2 next = sortedKnots[(segmentIndex + 1 >= count ? count - 1 : segmentIndex + 1)];
-        UnityEngine.Vector2 afterNext = sortedKnots[(segmentIndex + 2 >= count ? count - 1 : segmentIndex + 2)];
+        argTime = Mathf.InverseLerp(sortedKnots[segmentIndex].x, sortedKnots[segmentIndex + 1].x, argTime);
+        Vector2 previous = sortedKnots[(segmentIndex > 0 ? segmentIndex - 1 : 0)];
+        Vector2 current = sortedKnots[segmentIndex];
+        Vector2 next = sortedKnots[(segmentIndex + 1 >= count ? count - 1 : segmentIndex + 1)];
+        Vector2 afterNext = sortedKnots[(segmentIndex + 2 >= count ? count - 1 : segmentIndex + 2)];
         float a0 = 2f * current.y;
         float a1 = -previous.y + next.y;
         float a2 = 2f * previous.y - 5f * current.y + 4f * next.y - afterNext.y;
