@@ -2,9 +2,9 @@ using Xunit;
 
 public class AttackTests : FightTest
 {
-	// Job 5: fighter 1 runs up to fighter 2 and taps attack: anticipation, strike, one hit.
+	// Fighter 1 runs up to fighter 2 and taps attack: anticipation, strike, one hit.
 	[Fact]
-	public void Job05_TapAttackStrikesOtherFighter()
+	public void TapAttackStrikesOtherFighter()
 	{
 		Fight();
 		Run("hold D", "wait 48", "release D", "hold T", "wait 1");
@@ -15,7 +15,7 @@ public class AttackTests : FightTest
 		Assert.Equal("KnockedDown", Anim(P2));
 	}
 
-	// Job 5: the strike that GetStrikeAnimationName picks for the direction held, the charge (frames
+	// The strike that GetStrikeAnimationName picks for the direction held, the charge (frames
 	// attack is held) and whether the fighter is in the air, dashing, rolling or in a down strike.
 	[Theory]
 	[InlineData("", 3, "StandingAttackNormalStrike")]
@@ -30,7 +30,7 @@ public class AttackTests : FightTest
 	[InlineData("press D|wait 3|press D", 3, "Dash_Forward_Sword")]
 	[InlineData("hold D|wait 10|press S", 3, "Dash_Forward_Sword")]
 	[InlineData("hold D|hold T|wait 30|release T|wait 12", 3, "Standing_Somersault_Forward_Attack")]
-	public void Job05_StrikeForDirectionAndCharge(string before, int chargeFrames, string strike)
+	public void StrikeForDirectionAndCharge(string before, int chargeFrames, string strike)
 	{
 		Fight();
 		Run(before.Length == 1 ? new[] { "hold " + before } : before.Split('|', System.StringSplitOptions.RemoveEmptyEntries));
@@ -38,10 +38,10 @@ public class AttackTests : FightTest
 		Assert.Equal(strike, Anim(P1));
 	}
 
-	// Job 5: a damage frame hits a hurt box once per activation, whatever the later calls; only the
+	// A damage frame hits a hurt box once per activation, whatever the later calls; only the
 	// call at the start of the frame counts without continuous damage.
 	[Fact]
-	public void Job05_DamageFrameHitsOncePerActivation()
+	public void DamageFrameHitsOncePerActivation()
 	{
 		Fight();
 		Place(40, 1, 50, -1);
@@ -56,14 +56,14 @@ public class AttackTests : FightTest
 		Assert.Equal(2, P2.health);
 	}
 
-	// Job 8: the gun button plays the gun move for the direction held, whose frame flashes the screen,
+	// The gun button plays the gun move for the direction held, whose frame flashes the screen,
 	// throws dust and turns one health into temporary health, never the last one.
 	[Theory]
 	[InlineData("", 4, "StandingFireGunStraight", 3)]
 	[InlineData("S", 4, "StandingFireGunDown", 3)]
 	[InlineData("W", 4, "StandingFireGunUp", 3)]
 	[InlineData("", 1, "StandingFireGunStraight", 1)]
-	public void Job08_GunThrowsDust(string key, int health, string move, int healthAfter)
+	public void GunThrowsDust(string key, int health, string move, int healthAfter)
 	{
 		Fight();
 		P1.health = health;

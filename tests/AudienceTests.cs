@@ -12,10 +12,10 @@ public class AudienceTests : GameTest
 		return Object.FindObjectsOfType<AudienceMember>().OrderBy(m => m.transform.position.x).ToArray();
 	}
 
-	// Job 14: player 1's strike at x -60 makes the near members cheer, the nearest most, facing the action and
+	// Player 1's strike at x -60 makes the near members cheer, the nearest most, facing the action and
 	// animating; the far member has turned toward the fighters, who both stand on its left.
 	[Fact]
-	public void Job14_StrikeMakesNearMembersCheer()
+	public void StrikeMakesNearMembersCheer()
 	{
 		AudienceMember[] members = LoadAudience();
 		Run("wait 200", "hold LeftArrow", "wait 45", "release LeftArrow", "hold T", "wait 20", "release T", "wait 20");
@@ -26,10 +26,10 @@ public class AudienceTests : GameTest
 		Assert.Contains(members[1].GetComponent<SpriteRenderer>().sprite, members[1].spriteFrames.Skip(1));
 	}
 
-	// Job 14: the cheer falls off linearly to nothing at 100 units; a strong cheer throws confetti only after a
+	// The cheer falls off linearly to nothing at 100 units; a strong cheer throws confetti only after a
 	// second of cheering, and the whole crowd applauds at most once every 1.5 s.
 	[Fact]
-	public void Job14_CheerFallsOffAndApplauseWaitsOneAndAHalfSeconds()
+	public void CheerFallsOffAndApplauseWaitsOneAndAHalfSeconds()
 	{
 		AudienceMember[] members = LoadAudience();
 		Engine.Step(120);

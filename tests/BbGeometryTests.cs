@@ -8,9 +8,9 @@ public class BbGeometryTests : GameTest
 		Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
 	}
 
-	// Job 20: magnitudes keep the direction and leave a zero vector alone; the longest axis wins, x on ties; NaN signs as 1.
+	// Magnitudes keep the direction and leave a zero vector alone; the longest axis wins, x on ties; NaN signs as 1.
 	[Fact]
-	public void Job20_MagnitudesAxesSignsAndZeroVectors()
+	public void MagnitudesAxesSignsAndZeroVectors()
 	{
 		Vector3 v = new Vector3(3, -4, 0);
 		Near(new Vector3(6, -8, 0), bbGeometryUtility.AtMagnitude(v, 10));
@@ -24,13 +24,13 @@ public class BbGeometryTests : GameTest
 		Assert.Equal(new Vector4(1, -1, 0, 1), bbGeometryUtility.Sign(new Vector4(3, -4, 0, float.NaN)));
 	}
 
-	// Job 20: closest points of two lines (and the same as rays); parallel lines and zero directions fail with 0.
+	// Closest points of two lines (and the same as rays); parallel lines and zero directions fail with 0.
 	[Theory]
 	[InlineData(0f, 0f, 2f, 0f, 1f, -1f, 1f, 1f, true, .5f, .5f)]
 	[InlineData(0f, 0f, 1f, 0f, 3f, 1f, 3f, 2f, true, 3f, -1f)]
 	[InlineData(0f, 0f, 1f, 0f, 0f, 1f, 2f, 1f, false, 0f, 0f)]
 	[InlineData(0f, 0f, 0f, 0f, 0f, 1f, 2f, 1f, false, 0f, 0f)]
-	public void Job20_ClosestPointsOfLinesAndRays(float ax1, float ay1, float ax2, float ay2, float bx1, float by1, float bx2, float by2, bool found, float muA, float muB)
+	public void ClosestPointsOfLinesAndRays(float ax1, float ay1, float ax2, float ay2, float bx1, float by1, float bx2, float by2, bool found, float muA, float muB)
 	{
 		Vector3 a1 = new Vector3(ax1, ay1), a2 = new Vector3(ax2, ay2), b1 = new Vector3(bx1, by1), b2 = new Vector3(bx2, by2);
 		Assert.Equal(found, bbGeometryUtility.ClosestPointsLineLine(out float lineA, out float lineB, a1, a2, b1, b2));
@@ -39,9 +39,9 @@ public class BbGeometryTests : GameTest
 		Assert.Equal((muA, muB), (rayA, rayB));
 	}
 
-	// Job 20: rays meeting planes and spheres: parallel, miss, tangent (only the two-root form hits), zero direction.
+	// Rays meeting planes and spheres: parallel, miss, tangent (only the two-root form hits), zero direction.
 	[Fact]
-	public void Job20_RaysMeetPlanesAndSpheres()
+	public void RaysMeetPlanesAndSpheres()
 	{
 		Assert.False(bbGeometryUtility.IntersectRayPlane(out float mu, Vector3.up, Vector3.right, Vector3.up, 0));
 		Assert.True(bbGeometryUtility.IntersectRayPlane(out mu, new Vector3(0, 5, 0), Vector3.down, Vector3.up, 0));
@@ -59,9 +59,9 @@ public class BbGeometryTests : GameTest
 		Assert.Equal((0f, 0f, 0f), (mu, far, near));
 	}
 
-	// Job 20: concave polygons, barycentric round trip, plane projection (zero normal gives zero), bounce, segment distance (also to a segment that is one point).
+	// Concave polygons, barycentric round trip, plane projection (zero normal gives zero), bounce, segment distance (also to a segment that is one point).
 	[Fact]
-	public void Job20_PolygonsProjectionsAndDistances()
+	public void PolygonsProjectionsAndDistances()
 	{
 		Vector3[] l = { new Vector3(0, 0), new Vector3(4, 0), new Vector3(4, 1), new Vector3(1, 1), new Vector3(1, 4), new Vector3(0, 4) };
 		Vector3[] points = { new Vector3(.5f, 3), new Vector3(3, .5f), new Vector3(3, 3), new Vector3(-1, .5f) };
@@ -77,7 +77,7 @@ public class BbGeometryTests : GameTest
 		Assert.Equal(5f, bbGeometryUtility.SqrDistanceLineSegmentPoint(b, b, new Vector3(6, 1)));
 	}
 
-	// Job 20: a direction's angle about each axis lies in [0, 360): straight back is 180.
+	// A direction's angle about each axis lies in [0, 360): straight back is 180.
 	[Theory]
 	[InlineData(0f, 0f, 0f, 0f, 0f, 0f)]
 	[InlineData(1f, 1f, 1f, 45f, 45f, 45f)]
@@ -86,7 +86,7 @@ public class BbGeometryTests : GameTest
 	[InlineData(-1f, -1f, 0f, 270f, 270f, 225f)]
 	[InlineData(0f, 0f, -1f, 180f, 180f, 0f)]
 	[InlineData(0f, -1f, 0f, 270f, 0f, 180f)]
-	public void Job20_EulerAnglesOfADirectionStayInOneTurn(float x, float y, float z, float angleX, float angleY, float angleZ)
+	public void EulerAnglesOfADirectionStayInOneTurn(float x, float y, float z, float angleX, float angleY, float angleZ)
 	{
 		Vector3 v = new Vector3(x, y, z);
 		Assert.Equal(angleX, bbGeometryUtility.ToEulerAngleX(v), 3);

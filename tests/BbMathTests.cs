@@ -9,7 +9,7 @@ public class BbMathTests : GameTest
 		Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
 	}
 
-	// Job 20: exactly zero is zero, NaN is not zero yet signs as 1, and Mathf.Epsilon itself is neither zero nor signed.
+	// Exactly zero is zero, NaN is not zero yet signs as 1, and Mathf.Epsilon itself is neither zero nor signed.
 	[Theory]
 	[InlineData(0f, true, 0f)]
 	[InlineData(float.Epsilon, false, 0f)]
@@ -17,7 +17,7 @@ public class BbMathTests : GameTest
 	[InlineData(float.NaN, false, 1f)]
 	[InlineData(1e-30f, false, 1f)]
 	[InlineData(-2f, false, -1f)]
-	public void Job20_ZeroAndSign(float value, bool zero, float sign)
+	public void ZeroAndSign(float value, bool zero, float sign)
 	{
 		Assert.Equal(zero, value.IsZero());
 		Assert.Equal(zero, new Vector3(0, value, 0).IsZero());
@@ -25,7 +25,7 @@ public class BbMathTests : GameTest
 		Assert.Equal(new Vector3(sign, 1, -1), bbMath.SignOrZero(new Vector3(value, float.NaN, -3)));
 	}
 
-	// Job 20: shortest angles lie in (-180, 180], longest ones and Repeat in [0, 360), WrapAngle in [0, 360].
+	// Shortest angles lie in (-180, 180], longest ones and Repeat in [0, 360), WrapAngle in [0, 360].
 	[Theory]
 	[InlineData(190f, -170f, 190f, 190f)]
 	[InlineData(-170f, -170f, 190f, 190f)]
@@ -35,7 +35,7 @@ public class BbMathTests : GameTest
 	[InlineData(360f, 0f, 0f, 360f)]
 	[InlineData(-360f, 0f, 0f, 0f)]
 	[InlineData(720f, 0f, 0f, 360f)]
-	public void Job20_AnglesWrapIntoTheirRanges(float angle, float shortest, float longest, float wrapped)
+	public void AnglesWrapIntoTheirRanges(float angle, float shortest, float longest, float wrapped)
 	{
 		Assert.Equal(shortest, bbMath.ToShortestAngle(angle));
 		Assert.Equal(longest, bbMath.ToLongestAngle(angle));
@@ -43,9 +43,9 @@ public class BbMathTests : GameTest
 		Assert.Equal(wrapped, bbMath.WrapAngle(angle));
 	}
 
-	// Job 20: Slice drains a value evenly; the last step takes the rest; zero duration gives 0; SliceAngle wraps the rest.
+	// Slice drains a value evenly; the last step takes the rest; zero duration gives 0; SliceAngle wraps the rest.
 	[Fact]
-	public void Job20_SlicesDrainOverTheDuration()
+	public void SlicesDrainOverTheDuration()
 	{
 		float value = 10, duration = 2;
 		Assert.Equal((2.5f, 7.5f, 1.5f), (bbMath.Slice(ref value, ref duration, .5f), value, duration));
@@ -57,22 +57,22 @@ public class BbMathTests : GameTest
 		Assert.Equal((0f, 0f, 310f), (bbMath.Slice(ref angle, ref duration, 1f), bbMath.SliceAngle(ref angle, ref duration, 1f), angle));
 	}
 
-	// Job 20: quantizing to a step (exact halves round to even); a zero step leaves the value.
+	// Quantizing to a step (exact halves round to even); a zero step leaves the value.
 	[Theory]
 	[InlineData(7.3f, 2f, 6f, 8f, 8f)]
 	[InlineData(5f, 2f, 4f, 6f, 4f)]
 	[InlineData(-3f, 2f, -4f, -2f, -4f)]
 	[InlineData(7.3f, 0f, 7.3f, 7.3f, 7.3f)]
-	public void Job20_QuantizeSnapsToSteps(float value, float step, float floor, float ceil, float round)
+	public void QuantizeSnapsToSteps(float value, float step, float floor, float ceil, float round)
 	{
 		Assert.Equal((floor, ceil, round), (bbMath.QuantizeFloor(value, step), bbMath.QuantizeCeil(value, step), bbMath.QuantizeRound(value, step)));
 		Assert.Equal(new Vector3(ceil, ceil, ceil), bbMath.QuantizeCeil(Vector3.one * value, step));
 		Assert.Equal((Vector4)(Vector3.one * round), bbMath.QuantizeRound((Vector4)(Vector3.one * value), step));
 	}
 
-	// Job 20: weights normalize in place or into a copy; a zero sum gives NaN; the weighted roll follows the weights.
+	// Weights normalize in place or into a copy; a zero sum gives NaN; the weighted roll follows the weights.
 	[Fact]
-	public void Job20_WeightsNormalizeAndChoose()
+	public void WeightsNormalizeAndChoose()
 	{
 		float[] weights = { 1, 3 };
 		Assert.Equal(4f, bbMath.NormalizeNumberWeights(ref weights));
@@ -95,9 +95,9 @@ public class BbMathTests : GameTest
 		Assert.Equal(0, counts[2]);
 	}
 
-	// Job 20: a NaN time lerps as 0 with a warning; Lerp extrapolates, Lerp01 clamps; angles go the short way; a slerp along one direction blends linearly.
+	// A NaN time lerps as 0 with a warning; Lerp extrapolates, Lerp01 clamps; angles go the short way; a slerp along one direction blends linearly.
 	[Fact]
-	public void Job20_LerpsGuardNaNAndClampOnlyIn01()
+	public void LerpsGuardNaNAndClampOnlyIn01()
 	{
 		Assert.Equal(0f, bbMath.Lerp(0, 10, float.NaN));
 		Assert.Contains("bbMath::Lerp : NaN time detected, check for zero divisions", Lines);
@@ -109,9 +109,9 @@ public class BbMathTests : GameTest
 		Near(new Vector3(3, 0, 0), bbMath.Slerp(Vector3.right, new Vector3(5, 0, 0), .5f));
 	}
 
-	// Job 20: projections onto lines and poly-lines, degenerate lines, and the unclamped last segment.
+	// Projections onto lines and poly-lines, degenerate lines, and the unclamped last segment.
 	[Fact]
-	public void Job20_ProjectionsOntoLines()
+	public void ProjectionsOntoLines()
 	{
 		Vector3 a = Vector3.zero, b = new Vector3(4, 0, 0), p = new Vector3(6, 1, 0);
 		Assert.Equal(.5f, bbMath.InverseLerp(new Vector3(5, 3, 0), a, new Vector3(10, 0, 0)));
@@ -127,9 +127,9 @@ public class BbMathTests : GameTest
 		Near(Vector3.zero, bbMath.ClosestPointToPolyLine(new[] { p }, b));
 	}
 
-	// Job 20: decibels (-80 floor), integer wraps (a zero limit throws), nearer first (ties swap), unnormalized weights.
+	// Decibels (-80 floor), integer wraps (a zero limit throws), nearer first (ties swap), unnormalized weights.
 	[Fact]
-	public void Job20_DecibelsWrapsSortingAndBarycentric()
+	public void DecibelsWrapsSortingAndBarycentric()
 	{
 		Assert.Equal((0f, -80f, -80f), (bbMath.VolumeToDB(1), bbMath.VolumeToDB(0), bbMath.VolumeToDB(-1)));
 		Assert.Equal(-6.0206f, bbMath.VolumeToDB(.5f), 3);

@@ -18,9 +18,9 @@ public class BbPhysicsTests : GameTest
 		return direction.y * speed * time + gravity * time * time / 2;
 	}
 
-	// Job 20: drag removes a share of the velocity, clamped to 0..1.
+	// Drag removes a share of the velocity, clamped to 0..1.
 	[Fact]
-	public void Job20_DragRemovesAClampedShareOfVelocity()
+	public void DragRemovesAClampedShareOfVelocity()
 	{
 		Rigidbody body = new GameObject("Body").AddComponent<Rigidbody>();
 		body.velocity = new Vector3(10, -20, 0);
@@ -30,12 +30,12 @@ public class BbPhysicsTests : GameTest
 		Assert.Equal(Vector3.zero, body.velocity);
 	}
 
-	// Job 20: a reachable target gets a low and a high arc of unit length that both pass through it.
+	// A reachable target gets a low and a high arc of unit length that both pass through it.
 	[Theory]
 	[InlineData(10f, 0f, 0f, 10f)]
 	[InlineData(6f, 2f, 8f, 12f)]
 	[InlineData(-5f, -3f, 0f, 8f)]
-	public void Job20_FiringVectorsHitAReachableTarget(float x, float y, float z, float speed)
+	public void FiringVectorsHitAReachableTarget(float x, float y, float z, float speed)
 	{
 		Vector3 target = new Vector3(x, y, z);
 		Assert.Equal(bbTrajectoryResult.Hit, bbPhysicsUtility.ProjectileFiringVectorLow(out Vector3 low, target, speed, -9.81f));
@@ -50,11 +50,11 @@ public class BbPhysicsTests : GameTest
 		Near(high, bothHigh);
 	}
 
-	// Job 20: straight above gives TooClose and forward; out of reach gives TooFar and the 45 degree fallback.
+	// Straight above gives TooClose and forward; out of reach gives TooFar and the 45 degree fallback.
 	[Theory]
 	[InlineData(0f, 5f, bbTrajectoryResult.TooClose, 0f, 0f, 1f)]
 	[InlineData(100f, 0f, bbTrajectoryResult.TooFar, .7071f, .7071f, 0f)]
-	public void Job20_FiringVectorsReportTooCloseAndTooFar(float x, float y, bbTrajectoryResult result, float dx, float dy, float dz)
+	public void FiringVectorsReportTooCloseAndTooFar(float x, float y, bbTrajectoryResult result, float dx, float dy, float dz)
 	{
 		Vector3 target = new Vector3(x, y, 0), expected = new Vector3(dx, dy, dz);
 		Assert.Equal(result, bbPhysicsUtility.ProjectileFiringVectorLow(out Vector3 low, target, 10, -9.81f));
@@ -68,9 +68,9 @@ public class BbPhysicsTests : GameTest
 		Near(x != 0 ? new Vector3(1, 1, 0).normalized : Vector3.forward, max);
 	}
 
-	// Job 20: the farthest elevation (45 degrees on the level, steeper uphill) gives ProjectileRangeMax; out of reach is NaN.
+	// The farthest elevation (45 degrees on the level, steeper uphill) gives ProjectileRangeMax; out of reach is NaN.
 	[Fact]
-	public void Job20_RangesAndTheFarthestElevationAgree()
+	public void RangesAndTheFarthestElevationAgree()
 	{
 		Assert.True(bbPhysicsUtility.ProjectileFiringVectorMax(out Vector3 level, new Vector3(0, 0, -30), 10, 9.81f));
 		Near(new Vector3(0, 1, -1).normalized, level);

@@ -8,14 +8,14 @@ public class BbPolyLineTests : GameTest
 		Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
 	}
 
-	// Job 20: Catmull-Rom splines (every overload) pass through the knots, closed ones back to the first; too few give none.
+	// Catmull-Rom splines (every overload) pass through the knots, closed ones back to the first; too few give none.
 	[Theory]
 	[InlineData(new float[] { 0, 10 }, 2, false, new float[] { 0, 5, 10 })]
 	[InlineData(new float[] { 0, 10, 20 }, 1, true, new float[] { 0, 10, 20, 0 })]
 	[InlineData(new float[] { 0, 10, 40 }, 2, false, new float[] { 0, 3.125f, 10, 25.625f, 40 })]
 	[InlineData(new float[] { 5 }, 4, false, new float[0])]
 	[InlineData(new float[0], 4, true, new float[0])]
-	public void Job20_CatmullRomSplinesPassThroughTheirKnots(float[] knots, int steps, bool closed, float[] expected)
+	public void CatmullRomSplinesPassThroughTheirKnots(float[] knots, int steps, bool closed, float[] expected)
 	{
 		Assert.Equal(expected, bbPolyLineUtility.CatmullRomSpline(knots, steps, closed));
 		Vector2[] spline2 = bbPolyLineUtility.CatmullRomSpline(System.Array.ConvertAll(knots, k => new Vector2(k, -k)), steps, closed);
@@ -26,9 +26,9 @@ public class BbPolyLineTests : GameTest
 		Assert.Equal(System.Array.ConvertAll(expected, e => new Vector4(1, e, 2, -e)), spline4);
 	}
 
-	// Job 20: four knots make one Bezier curve of stepCount + 1 points, first knot to last; a bad segment only warns.
+	// Four knots make one Bezier curve of stepCount + 1 points, first knot to last; a bad segment only warns.
 	[Fact]
-	public void Job20_BezierSplineRunsFromFirstToLastKnot()
+	public void BezierSplineRunsFromFirstToLastKnot()
 	{
 		Vector3[] knots = { Vector3.zero, new Vector3(0, 4, 0), new Vector3(4, 4, 0), new Vector3(4, 0, 0) };
 		Vector3[] spline = bbPolyLineUtility.BezierSpline(knots, 4, false);
@@ -45,9 +45,9 @@ public class BbPolyLineTests : GameTest
 		Assert.Equal(new[] { "Bezier knot count must be divisible by 4, got 3 (knots.Length)", "Segment out of range, max 1 got 1 (knots.Length)", "StartIndex out of range, max 5 got 5 (spline.Length)" }, Lines);
 	}
 
-	// Job 20: a walk passes waypoints and stops partway, facing on; a negative distance walks forward; none faces forward.
+	// A walk passes waypoints and stops partway, facing on; a negative distance walks forward; none faces forward.
 	[Fact]
-	public void Job20_MoveOnPathWalksTheWaypoints()
+	public void MoveOnPathWalksTheWaypoints()
 	{
 		Vector3[] path = { new Vector3(10, 0, 0), new Vector3(10, 10, 0), new Vector3(0, 10, 0) };
 		Assert.Equal(1, bbPolyLineUtility.MoveOnPath(out Vector3 position, out Vector3 direction, path, 0, Vector3.zero, 15));
@@ -60,9 +60,9 @@ public class BbPolyLineTests : GameTest
 		Assert.Equal((Vector3.one, Vector3.forward), (position, direction));
 	}
 
-	// Job 20: knots sampled as y of x: none without knots, in any order, first value before them, wrapping after them.
+	// Knots sampled as y of x: none without knots, in any order, first value before them, wrapping after them.
 	[Fact]
-	public void Job20_FunctionSampleReadsTheKnots()
+	public void FunctionSampleReadsTheKnots()
 	{
 		Vector2[] knots = { new Vector2(2, 20), new Vector2(0, 0), new Vector2(1, 10) };
 		Assert.False(bbPolyLineUtility.CatmullRomFunctionSample(out float value, null, 1));

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 18: the tile map on a live 10 by 6 map.
+// The tile map on a live 10 by 6 map.
 public class BlockMapTests : GameTest
 {
 	readonly BlockMap map;
@@ -27,9 +27,9 @@ public class BlockMapTests : GameTest
 		return map.AddBlock(collumn, row, type, false, 0, setupNow, destroyNow);
 	}
 
-	// Job 18 (issue 5 item 2): a block set up at once sits on its cell; a queued one gets there at the end of the frame, once.
+	// A block set up at once sits on its cell; a queued one gets there at the end of the frame, once.
 	[Fact]
-	public void Job18_BlocksSetUpAtOnceOrAtTheEndOfTheFrameReachTheirCells()
+	public void BlocksSetUpAtOnceOrAtTheEndOfTheFrameReachTheirCells()
 	{
 		Block now = Add(2, 3, TerrainType.Solid);
 		Block later = Add(5, 1, TerrainType.Background, false);
@@ -44,7 +44,7 @@ public class BlockMapTests : GameTest
 		Assert.Equal(Vector3.one, laterSolid.transform.position);
 	}
 
-	// Job 18: a point maps to its nearest 8-unit cell and back; only cells on the map take blocks.
+	// A point maps to its nearest 8-unit cell and back; only cells on the map take blocks.
 	[Theory]
 	[InlineData(0f, 0f, 0, 0, true)]
 	[InlineData(11.9f, 3.9f, 1, 0, true)]
@@ -54,7 +54,7 @@ public class BlockMapTests : GameTest
 	[InlineData(0f, 44f, 0, 6, false)]
 	[InlineData(-12f, 0f, -1, 0, false)]
 	[InlineData(0f, -12f, 0, -1, false)]
-	public void Job18_GridPositionsAndBounds(float x, float y, int collumn, int row, bool within)
+	public void GridPositionsAndBounds(float x, float y, int collumn, int row, bool within)
 	{
 		GridPoint point = map.GetGridPosition(x, y), fromVector = map.GetGridPosition(new Vector3(x, y, 5));
 		Assert.Equal((collumn, row, collumn, row), (point.collumn, point.row, fromVector.collumn, fromVector.row));
@@ -65,9 +65,9 @@ public class BlockMapTests : GameTest
 		Assert.Equal(within, map.AddBackgroundBlock(collumn, row, TerrainType.Background, false, 0, true, true) != null);
 	}
 
-	// Job 18: solid blocks clear the cell and its background, ladders keep it, backgrounds clear solids; Empty clears.
+	// Solid blocks clear the cell and its background, ladders keep it, backgrounds clear solids; Empty clears.
 	[Fact]
-	public void Job18_AddingBlocksClearsWhatTheCellHeld()
+	public void AddingBlocksClearsWhatTheCellHeld()
 	{
 		Block back = Add(1, 1, TerrainType.Background);
 		Block ladder = Add(1, 1, TerrainType.Ladder);
@@ -95,9 +95,9 @@ public class BlockMapTests : GameTest
 		Assert.True(map.foregroundBlocks[3, 3] != null);
 	}
 
-	// Job 18: a background block moves back 12 once it starts; map setup and the prefab pool reject what they lack.
+	// A background block moves back 12 once it starts; map setup and the prefab pool reject what they lack.
 	[Fact]
-	public void Job18_BackgroundDepthAndErrors()
+	public void BackgroundDepthAndErrors()
 	{
 		Block back = Add(4, 2, TerrainType.Background);
 		Engine.Step(2);

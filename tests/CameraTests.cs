@@ -3,10 +3,10 @@ using Xunit;
 
 public class CameraTests : GameTest
 {
-	// Job 12: walking apart, the camera follows the fighters' middle, zooms out with their spread, keeps above the
+	// Walking apart, the camera follows the fighters' middle, zooms out with their spread, keeps above the
 	// arena's floor; the world camera copies the zoom, the vignette takes the stage's colour, the water its reflection.
 	[Fact]
-	public void Job12_CameraFollowsAndZoomsOnTheFighters()
+	public void CameraFollowsAndZoomsOnTheFighters()
 	{
 		Shader.SetGlobalTexture("_ReflectionTexture", null);
 		Load("KombatMikeForest");
@@ -26,10 +26,10 @@ public class CameraTests : GameTest
 		Assert.Equal(FilterMode.Point, reflection.filterMode);
 	}
 
-	// Job 12: a falling grave counts twice against the fighters' middle (grave at x 50, fighters at 0: 33) until it
+	// A falling grave counts twice against the fighters' middle (grave at x 50, fighters at 0: 33) until it
 	// has landed; the camera's x stays where the arena's sides allow.
 	[Fact]
-	public void Job12_CameraLeansTowardFallingGraveAndStaysInArena()
+	public void CameraLeansTowardFallingGraveAndStaysInArena()
 	{
 		Load("KombatMikeForest");
 		Engine.Step(2);
@@ -47,14 +47,14 @@ public class CameraTests : GameTest
 		Assert.Equal(-150 + 100 * Camera.main.aspect, rig.position.x, 0.1f);
 	}
 
-	// Job 12: each kind of shake moves its own axis, first one way, by remaining time times its scale (Down by m
+	// Each kind of shake moves its own axis, first one way, by remaining time times its scale (Down by m
 	// alone), and ends centred after its duration, at the fixed z.
 	[Theory]
 	[InlineData(ScreenShakeType.Right, 0, 30, 1, true)]
 	[InlineData(ScreenShakeType.Left, Mathf.PI, 30, 1, true)]
 	[InlineData(ScreenShakeType.Up, 0, 20, 1, false)]
 	[InlineData(ScreenShakeType.Down, Mathf.PI / 2, 50, 2, false)]
-	public void Job12_ShakeMovesItsAxisAndSettles(ScreenShakeType type, float phase, float speed, float scale, bool horizontal)
+	public void ShakeMovesItsAxisAndSettles(ScreenShakeType type, float phase, float speed, float scale, bool horizontal)
 	{
 		ScreenShake shake = new GameObject("Camera").AddComponent<ScreenShake>();
 		ScreenShake.Shake(type, 2);
@@ -67,9 +67,9 @@ public class CameraTests : GameTest
 		Assert.Equal(new Vector3(0, 0, -200), shake.transform.localPosition);
 	}
 
-	// Job 12: a rumble shakes both axes by at most its remaining time times 0.4 m, and ends after m seconds.
+	// A rumble shakes both axes by at most its remaining time times 0.4 m, and ends after m seconds.
 	[Fact]
-	public void Job12_RumbleShakesBothAxesForMSeconds()
+	public void RumbleShakesBothAxesForMSeconds()
 	{
 		ScreenShake shake = new GameObject("Camera").AddComponent<ScreenShake>();
 		ScreenShake.Shake(ScreenShakeType.Rumble, 1);
@@ -80,10 +80,10 @@ public class CameraTests : GameTest
 		Assert.Equal(new Vector3(0, 0, -200), shake.transform.localPosition);
 	}
 
-	// Job 12: a flash sets the colour blend and holds it for its frame, then fades at 9 a second until the effect is off;
+	// A flash sets the colour blend and holds it for its frame, then fades at 9 a second until the effect is off;
 	// flashing with no ScreenFlash awake does nothing.
 	[Fact]
-	public void Job12_FlashFadesAndTurnsOff()
+	public void FlashFadesAndTurnsOff()
 	{
 		ScreenFlash.Flash(1);
 		Load("KombatMikeForest");

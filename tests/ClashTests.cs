@@ -2,10 +2,10 @@ using Xunit;
 
 public class ClashTests : FightTest
 {
-	// Job 7: both fighters strike face to face: the defence boxes clash both, with a gong, and
+	// Both fighters strike face to face: the defence boxes clash both, with a gong, and
 	// neither takes damage.
 	[Fact]
-	public void Job07_StrikesFaceToFaceClash()
+	public void StrikesFaceToFaceClash()
 	{
 		Fight();
 		Place(-10, 1, 10, -1);
@@ -17,7 +17,7 @@ public class ClashTests : FightTest
 		Assert.Contains("sound: gongs", Lines);
 	}
 
-	// Job 7: a strike meeting a defence box clashes only when the defender faces the striker; a
+	// A strike meeting a defence box clashes only when the defender faces the striker; a
 	// prepared box (anticipation) clashes whichever way it faces. A clash deals no damage; against
 	// a charged strike the uncharged defender is stunned.
 	[Theory]
@@ -25,7 +25,7 @@ public class ClashTests : FightTest
 	[InlineData(10, -1, "StandingAttackNormalStrike", 0, 0.3f, 4, "AirClashStun")]
 	[InlineData(10, 1, "StandingAttackNormalStrike", 0, 0, 3, "KnockedDown")]
 	[InlineData(5, 1, "StandingAttackNormalAnticipation", 2, 0, 4, "StandingAttackNormalStrike")]
-	public void Job07_DefenceGuardsOnlyFacingButPreparedAlways(float x2, int f2, string move, int frame, float charge, int p2Health, string p2Move)
+	public void DefenceGuardsOnlyFacingButPreparedAlways(float x2, int f2, string move, int frame, float charge, int p2Health, string p2Move)
 	{
 		Fight();
 		Place(-10, 1, x2, f2);
@@ -37,12 +37,12 @@ public class ClashTests : FightTest
 		Assert.Equal(4, P1.health);
 	}
 
-	// Job 7: a smack-down into the rock clashes with the ground (fighter 2 is far off; the strike's
+	// A smack-down into the rock clashes with the ground (fighter 2 is far off; the strike's
 	// bounce makes the stun an air one); on open ground it strikes on.
 	[Theory]
 	[InlineData(-92, "AirClashStun")]
 	[InlineData(0, "SmackDownNormalStrike")]
-	public void Job07_SmackDownClashesWithGround(float x1, string move)
+	public void SmackDownClashesWithGround(float x1, string move)
 	{
 		Fight();
 		Place(x1, -1, 60, -1);
@@ -50,12 +50,12 @@ public class ClashTests : FightTest
 		Assert.Equal(move, Anim(P1));
 	}
 
-	// Job 7: bowing with the honour boxes facing each other restores honour: one more health to
+	// Bowing with the honour boxes facing each other restores honour: one more health to
 	// regenerate into; facing away it restores nothing.
 	[Theory]
 	[InlineData(6, -1, 5)]
 	[InlineData(0, 1, 4)]
-	public void Job07_BowFacingRestoresHonour(float x2, int f2, int health)
+	public void BowFacingRestoresHonour(float x2, int f2, int health)
 	{
 		Fight();
 		Place(-6, 1, x2, f2);

@@ -3,9 +3,9 @@ using Xunit;
 
 public class DebugComponentTests : GameTest
 {
-	// Job 21: TestSweepTest logs "Hit Something" each frame its collider overlaps the other one.
+	// TestSweepTest logs "Hit Something" each frame its collider overlaps the other one.
 	[Fact]
-	public void Job21_SweepTestLogsWhileTheCollidersMeet()
+	public void SweepTestLogsWhileTheCollidersMeet()
 	{
 		BoxCollider other = new GameObject("Other").AddComponent<BoxCollider>();
 		other.size = new Vector3(4, 4, 4);

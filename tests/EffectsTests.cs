@@ -17,7 +17,7 @@ public class EffectsTests : GameTest
 		return Object.FindObjectsOfType<MonoBehaviour>().Single(e => !(e is SpriteSM) && e.transform.position.x == x && e.transform.position.y == y);
 	}
 
-	// Job 15: each call of a fight puts its effect at the place given, which then moves, grows or shrinks, and
+	// Each call of a fight puts its effect at the place given, which then moves, grows or shrinks, and
 	// removes itself at the end of its short life.
 	[Theory]
 	[InlineData("DustPlume")]
@@ -27,7 +27,7 @@ public class EffectsTests : GameTest
 	[InlineData("Clash")]
 	[InlineData("Ring")]
 	[InlineData("Slash")]
-	public void Job15_EffectAppearsWhereGivenAnimatesAndRemovesItself(string call)
+	public void EffectAppearsWhereGivenAnimatesAndRemovesItself(string call)
 	{
 		Load("KombatMikeForest");
 		Engine.Step();
@@ -60,9 +60,9 @@ public class EffectsTests : GameTest
 		Assert.True(effect == null);
 	}
 
-	// Job 15: a delayed puff stays hidden and still for its delay, then shows, moves and steps through its frames.
+	// A delayed puff stays hidden and still for its delay, then shows, moves and steps through its frames.
 	[Fact]
-	public void Job15_DelayedPuffWaitsHidden()
+	public void DelayedPuffWaitsHidden()
 	{
 		Load("KombatMikeForest");
 		Engine.Step();
@@ -76,10 +76,10 @@ public class EffectsTests : GameTest
 		Assert.True(puff.GetComponent<SpriteSM>().lowerLeftPixel.x > 0);
 	}
 
-	// Job 15: a spawned projectile flies by its velocity with a yellow glow where it started; the glow fades and
+	// A spawned projectile flies by its velocity with a yellow glow where it started; the glow fades and
 	// shrinks toward half its size and goes after 0.3 s, the projectile after its 2 s life.
 	[Fact]
-	public void Job15_ProjectileFliesFromAGlowAndBothRemoveThemselves()
+	public void ProjectileFliesFromAGlowAndBothRemoveThemselves()
 	{
 		Load("KombatMikeForest");
 		new GameObject("Projectiles").AddComponent<ProjectileController>();
@@ -100,9 +100,9 @@ public class EffectsTests : GameTest
 		Assert.True(projectile == null);
 	}
 
-	// Job 15: a gib falls, lands and bounces on the ground, and is destroyed when its life (1 to 3 s) runs out.
+	// A gib falls, lands and bounces on the ground, and is destroyed when its life (1 to 3 s) runs out.
 	[Fact]
-	public void Job15_GibFallsBouncesOnGroundAndExpires()
+	public void GibFallsBouncesOnGroundAndExpires()
 	{
 		Load("KombatMikeForest");
 		Gib gib = Prefab<Gib, SpriteSM>("Gib");
@@ -117,11 +117,11 @@ public class EffectsTests : GameTest
 		Assert.True(flying == null);
 	}
 
-	// Job 15: a shrapnel trail draws its line while it flies, bounces only while more than 60% of its life (2 to 3 s)
+	// A shrapnel trail draws its line while it flies, bounces only while more than 60% of its life (2 to 3 s)
 	// is left and then rests, keeps only its newest point once its life is spent, and goes once life is below minus
 	// its starting value. Each frame it covers its whole step, also one that is not a whole number of points long.
 	[Fact]
-	public void Job15_ShrapnelTrailBouncesThenRestsAndFades()
+	public void ShrapnelTrailBouncesThenRestsAndFades()
 	{
 		Load("KombatMikeForest");
 		ShrapnelTrail prefab = Prefab<ShrapnelTrail, LineRenderer>("Blood Trail");
@@ -157,11 +157,11 @@ public class EffectsTests : GameTest
 		Assert.Equal(45 * Time.deltaTime, trail.transform.position.x, 3);
 	}
 
-	// Job 15: a reaction bubble starts hidden; restarted, it grows, shows its mark, then its tail, holds at full size
+	// A reaction bubble starts hidden; restarted, it grows, shows its mark, then its tail, holds at full size
 	// unflipped under a mirrored parent, shrinks and hides itself, about 100 frames in all. Restarted, the bubble shows
 	// again; a bubble with the help mark shows its mark too.
 	[Fact]
-	public void Job15_ReactionBubbleGrowsHoldsAndShrinks()
+	public void ReactionBubbleGrowsHoldsAndShrinks()
 	{
 		var prefab = new GameObject("Bubble");
 		SpriteSM[] parts = Enumerable.Range(0, 9).Select(i => new GameObject("Part " + i).AddComponent<SpriteSM>()).ToArray();

@@ -4,10 +4,10 @@ using Xunit;
 
 public class HealthTests : FightTest
 {
-	// Job 6: a strike turns one health into temporary health, stutters local time, sprays blood and a
+	// A strike turns one health into temporary health, stutters local time, sprays blood and a
 	// slash and knocks the fighter down; unhealed, the temporary health drains and its orb pops.
 	[Fact]
-	public void Job06_HitTurnsHealthIntoDrainingTemporaryHealth()
+	public void HitTurnsHealthIntoDrainingTemporaryHealth()
 	{
 		Fight();
 		Place(40, 1, 60, -1);
@@ -25,9 +25,9 @@ public class HealthTests : FightTest
 		Assert.Equal("Idle", Anim(P2));
 	}
 
-	// Job 6: temporary health regenerates into health when the fighter is no longer losing it.
+	// Temporary health regenerates into health when the fighter is no longer losing it.
 	[Fact]
-	public void Job06_TemporaryHealthRegenerates()
+	public void TemporaryHealthRegenerates()
 	{
 		Fight();
 		P2.Damage(new DamageObject(P1, 2, DamageType.Normal, 100, 50, 0, Vector3.zero, P2.transform.position));
@@ -41,13 +41,13 @@ public class HealthTests : FightTest
 		Assert.Equal(0, P2.tempHealth);
 	}
 
-	// Job 6: a killing blow from above splits the fighter, one from below beheads it, any other knocks
+	// A killing blow from above splits the fighter, one from below beheads it, any other knocks
 	// it down; the death drops its grave, its temporary health pops, and the survivor wins the round.
 	[Theory]
 	[InlineData(40, -200, "SplitVertically", false)]
 	[InlineData(40, 200, "DecapitatedKnockedDown", true)]
 	[InlineData(200, 40, "KnockedDown", false)]
-	public void Job06_KillingBlowSplitsOrBeheads(float xI, float yI, string move, bool head)
+	public void KillingBlowSplitsOrBeheads(float xI, float yI, string move, bool head)
 	{
 		Fight();
 		P2.health = 1;
@@ -62,10 +62,10 @@ public class HealthTests : FightTest
 		Assert.Equal(1, GameController.GetPlayerScore(0));
 	}
 
-	// Job 6 (issue 9 item 4): a knocked-down fighter can't dash away; after timeBeforeRecovery a double
+	// A knocked-down fighter can't dash away; after timeBeforeRecovery a double
 	// tap recovers it instead. Hit again in the air, it waits timeBeforeRecovery from that hit.
 	[Fact]
-	public void Job06_KnockedDownFighterRecoversInsteadOfDashing()
+	public void KnockedDownFighterRecoversInsteadOfDashing()
 	{
 		Fight();
 		P2.Damage(new DamageObject(P1, 1, DamageType.Normal, 0, 400, 0, Vector3.zero, P2.transform.position));
@@ -80,9 +80,9 @@ public class HealthTests : FightTest
 		Assert.Single(Lines, "Recover! ");
 	}
 
-	// Job 6 (issue 9 item 5): a beheaded body lands, the death gong sounds and blood flows from it.
+	// A beheaded body lands, the death gong sounds and blood flows from it.
 	[Fact]
-	public void Job06_BeheadedBodyLandsAndSpurtsBlood()
+	public void BeheadedBodyLandsAndSpurtsBlood()
 	{
 		Fight();
 		Punchy body = P2;
@@ -96,11 +96,11 @@ public class HealthTests : FightTest
 		Assert.Contains(Object.FindObjectsOfType<Puff>(), puff => puff.name.Contains("Blood"));
 	}
 
-	// Job 6: a fighter knocked into the air recovers with jump, but only after timeBeforeRecovery.
+	// A fighter knocked into the air recovers with jump, but only after timeBeforeRecovery.
 	[Theory]
 	[InlineData(40, false)]
 	[InlineData(70, true)]
-	public void Job06_StunnedFighterRecoversWithJump(int frames, bool recovers)
+	public void StunnedFighterRecoversWithJump(int frames, bool recovers)
 	{
 		Fight();
 		P2.Damage(new DamageObject(P1, 1, DamageType.Normal, 0, 400, 0, Vector3.zero, P2.transform.position));

@@ -5,9 +5,9 @@ using Xunit;
 
 public class InputTests : GameTest
 {
-	// Job 17: keyboard direction, a pad's press, hold and release through the start's pad command, any scheme, no debug keys.
+	// Keyboard direction, a pad's press, hold and release through the start's pad command, any scheme, no debug keys.
 	[Fact]
-	public void Job17_SchemesReadKeysAndPads()
+	public void SchemesReadKeysAndPads()
 	{
 		Run("hold A W F1", "pad 1 hold X");
 		Assert.False(ControlScheme.Gamepad1.IsAvailable());
@@ -28,9 +28,9 @@ public class InputTests : GameTest
 		Assert.False(InputWrapper.GetButton(InputButton.Attack));
 	}
 
-	// Job 17: each keyboard scheme's keys, pressed and released for one frame each; the other scheme and Unknown see nothing.
+	// Each keyboard scheme's keys, pressed and released for one frame each; the other scheme and Unknown see nothing.
 	[Fact]
-	public void Job17_EachKeyboardSchemeReadsItsOwnKeys()
+	public void EachKeyboardSchemeReadsItsOwnKeys()
 	{
 		var table = new[]
 		{
@@ -68,9 +68,9 @@ public class InputTests : GameTest
 		Assert.False(InputWrapper.GetButton(InputButton.DashLeft, ControlScheme.KeyboardWASD));
 	}
 
-	// Job 17: pads by index, wrapping past Gamepad8; a scheme without a pad is unavailable; the stick's 0.75 threshold; bumpers and triggers dash.
+	// Pads by index, wrapping past Gamepad8; a scheme without a pad is unavailable; the stick's 0.75 threshold; bumpers and triggers dash.
 	[Fact]
-	public void Job17_GamepadSchemesFollowAttachedPads()
+	public void GamepadSchemesFollowAttachedPads()
 	{
 		Imports.SetPad(0, true, 0);
 		Imports.SetPad(1, true, 0);
@@ -100,9 +100,9 @@ public class InputTests : GameTest
 		Assert.True(ControlScheme.Gamepad1.IsAvailable());
 	}
 
-	// Job 17: the Xbox One manager attaches a pad connected when it is made, and attaches and detaches each change once.
+	// The Xbox One manager attaches a pad connected when it is made, and attaches and detaches each change once.
 	[Fact]
-	public void Job17_XboxOneManagerAttachesAndDetachesPads()
+	public void XboxOneManagerAttachesAndDetachesPads()
 	{
 		Imports.SetPad(1, true, 0);
 		var manager = new XboxOneInputDeviceManager();
@@ -120,9 +120,9 @@ public class InputTests : GameTest
 		Assert.False(XboxOneInputDeviceManager.CheckPlatformSupport(new System.Collections.Generic.List<string>()));
 	}
 
-	// Job 17: GamePad.GetState reads a connected pad's buttons, triggers and sticks, and nothing from an unplugged one; SetVibration sets the motors.
+	// GamePad.GetState reads a connected pad's buttons, triggers and sticks, and nothing from an unplugged one; SetVibration sets the motors.
 	[Fact]
-	public void Job17_GamePadReadsStateAndSetsVibration()
+	public void GamePadReadsStateAndSetsVibration()
 	{
 		Imports.SetPad(0, true, (ushort)(GamePadState.Button.A | GamePadState.Button.Start), 255, 0, 32767, -32768);
 		Imports.SetPad(1, false, (ushort)GamePadState.Button.A);

@@ -3,9 +3,9 @@ using Xunit;
 
 public class MovementTests : FightTest
 {
-	// Job 4: D runs fighter 1 right, facing right; W jumps and the fighter lands back on the ground.
+	// D runs fighter 1 right, facing right; W jumps and the fighter lands back on the ground.
 	[Fact]
-	public void Job04_RunJumpAndLand()
+	public void RunJumpAndLand()
 	{
 		Fight();
 		Run("hold D", "wait 30");
@@ -20,9 +20,9 @@ public class MovementTests : FightTest
 		Assert.Equal("Idle", Anim(P1));
 	}
 
-	// Job 4: walking left turns fighter 1 round, and the rock's wall stops it.
+	// Walking left turns fighter 1 round, and the rock's wall stops it.
 	[Fact]
-	public void Job04_WallStopsTheFighter()
+	public void WallStopsTheFighter()
 	{
 		Fight();
 		Run("hold A", "wait 60");
@@ -30,9 +30,9 @@ public class MovementTests : FightTest
 		Assert.Equal(-95, P1.transform.position.x);
 	}
 
-	// Job 4: fighter 2 lands on the platform, and holding down drops it through to the ground.
+	// Fighter 2 lands on the platform, and holding down drops it through to the ground.
 	[Fact]
-	public void Job04_DownDropsThroughPlatform()
+	public void DownDropsThroughPlatform()
 	{
 		Fight();
 		P2.x = 130;
@@ -43,13 +43,13 @@ public class MovementTests : FightTest
 		Assert.Equal(-65, P2.transform.position.y);
 	}
 
-	// Job 4: a double tap dashes (keyboard), so do the bumpers (pad); down while running rolls.
+	// A double tap dashes (keyboard), so do the bumpers (pad); down while running rolls.
 	[Theory]
 	[InlineData("press D|wait 3|press D|wait 2", "DashForward")]
 	[InlineData("pad 1 press RB|wait 1", "DashForward")]
 	[InlineData("pad 1 press LB|wait 1", "DashBackward")]
 	[InlineData("hold D|wait 10|press S|wait 1", "LandForwardRoll")]
-	public void Job04_DashAndRoll(string commands, string move)
+	public void DashAndRoll(string commands, string move)
 	{
 		Fight();
 		HeroController.heroControlSchemes[0] = commands.StartsWith("pad") ? ControlScheme.Gamepad1 : ControlScheme.KeyboardWASD;
@@ -58,12 +58,12 @@ public class MovementTests : FightTest
 		Assert.True(Mathf.Abs(P1.xI) > P1.walkSpeed);
 	}
 
-	// Job 4: past the arena's edge a fighter bounces back, unless it was hit within the last second.
+	// Past the arena's edge a fighter bounces back, unless it was hit within the last second.
 	[Theory]
 	[InlineData(290, false, 4, "BackTumble")]
 	[InlineData(-290, false, 4, "BackTumble")]
 	[InlineData(290, true, 0, "KnockedDown")]
-	public void Job04_OutOfBoundsBouncesOrKills(float x, bool justHit, int health, string move)
+	public void OutOfBoundsBouncesOrKills(float x, bool justHit, int health, string move)
 	{
 		Fight();
 		if (justHit)

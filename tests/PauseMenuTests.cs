@@ -22,7 +22,7 @@ public class PauseMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_EscapePausesArrowsChooseAndAcceptResumes()
+	public void EscapePausesArrowsChooseAndAcceptResumes()
 	{
 		Pause();
 		Assert.True(GameController.IsPaused && menu.gameObject.activeSelf);
@@ -41,9 +41,9 @@ public class PauseMenuTests : GameTest
 		Assert.True(HeroController.heroes[0].transform.position.x < -60);
 	}
 
-	// Job 10: Escape in the menu resumes, and Accept on Quit quits.
+	// Escape in the menu resumes, and Accept on Quit quits.
 	[Fact]
-	public void Job10_EscapeResumesAndQuitQuits()
+	public void EscapeResumesAndQuitQuits()
 	{
 		Pause();
 		Run("press Escape", "wait 10");
@@ -52,9 +52,9 @@ public class PauseMenuTests : GameTest
 		Assert.True(Application.quitRequested);
 	}
 
-	// Job 10 (issue 5 item 3): New Game leaves the next game unpaused: the players move and Escape pauses again.
+	// New Game leaves the next game unpaused: the players move and Escape pauses again.
 	[Fact]
-	public void Job10_NewGameFromMenuPlaysUnpaused()
+	public void NewGameFromMenuPlaysUnpaused()
 	{
 		Pause();
 		Run("press RightArrow", "press Return", "wait 1");
@@ -65,10 +65,10 @@ public class PauseMenuTests : GameTest
 		Assert.True(GameController.IsPaused);
 	}
 
-	// Job 10 (issue 9 item 1): after a respawn Escape pauses and resumes, Return on Resume resumes, and a
+	// After a respawn Escape pauses and resumes, Return on Resume resumes, and a
 	// pause pressed while the menu hides leaves it shown.
 	[Fact]
-	public void Job10_MenuPausesAndResumesAfterRespawn()
+	public void MenuPausesAndResumesAfterRespawn()
 	{
 		Load("KombatMikeForest");
 		Run("wait 200");
@@ -84,9 +84,9 @@ public class PauseMenuTests : GameTest
 		Assert.True(GameController.IsPaused && menu.gameObject.activeSelf);
 	}
 
-	// Job 10 (issue 9 item 2): a new game chosen during a stage's score tally still ends its stages.
+	// A new game chosen during a stage's score tally still ends its stages.
 	[Fact]
-	public void Job10_NewGameChosenWhileStageEndsEndsItsStages()
+	public void NewGameChosenWhileStageEndsEndsItsStages()
 	{
 		GameController.StartGame(2);
 		string firstStage = SceneManager.GetActiveScene().name;

@@ -20,7 +20,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_OnlyPlayingFightersStayAndFanfareShowsRoundAndBlocksInput()
+	public void OnlyPlayingFightersStayAndFanfareShowsRoundAndBlocksInput()
 	{
 		Load("KombatSunset");
 		Assert.Equal(new[] { 0, 1 }, Object.FindObjectsOfType<Punchy>().Select(punchy => punchy.playerNum).OrderBy(n => n));
@@ -38,7 +38,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_LastStandingScoresInSlowMotionGraveDropsAndLoserRespawns()
+	public void LastStandingScoresInSlowMotionGraveDropsAndLoserRespawns()
 	{
 		Load("KombatMoonRiver");
 		Run("wait 200");
@@ -66,9 +66,9 @@ public class RoundTests : GameTest
 		Assert.False(HeroController.instance.doingRoundEndFanfare);
 	}
 
-	// Job 9: each death drops that player's next grave (index deaths - 1) while one is left.
+	// Each death drops that player's next grave (index deaths - 1) while one is left.
 	[Fact]
-	public void Job09_EachDeathDropsNextGraveWhileOneIsLeft()
+	public void EachDeathDropsNextGraveWhileOneIsLeft()
 	{
 		Load("KombatSkybridge");
 		Run("wait 1");
@@ -83,7 +83,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_ThreeRoundsTallyScoresThenNextStageLoads()
+	public void ThreeRoundsTallyScoresThenNextStageLoads()
 	{
 		GameController.StartGame(2);
 		Run("wait 200");
@@ -104,18 +104,18 @@ public class RoundTests : GameTest
 		Assert.Equal(0, GameController.GetRecentPlayerScore(0));
 	}
 
-	// Job 9 (issue 9 item 3): before any tally no score counter shows a marker.
+	// Before any tally no score counter shows a marker.
 	[Fact]
-	public void Job09_ScoreCountersShowNoMarkersBeforeATally()
+	public void ScoreCountersShowNoMarkersBeforeATally()
 	{
 		Load("KombatNewForest");
 		Run("wait 1");
 		Assert.All(Field<ScoreCounter[]>(UIController.Instance, "_scoreCounters"), counter => Assert.Empty(Markers(counter)));
 	}
 
-	// Job 9: a score counter shows full markers of five and one marker for the rest, in its player's colour.
+	// A score counter shows full markers of five and one marker for the rest, in its player's colour.
 	[Fact]
-	public void Job09_ScoreCounterShowsMarkersOfFiveAndTheRest()
+	public void ScoreCounterShowsMarkersOfFiveAndTheRest()
 	{
 		Load("KombatNewForest");
 		ScoreCounter counter = Field<ScoreCounter[]>(UIController.Instance, "_scoreCounters")[2];

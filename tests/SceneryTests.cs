@@ -11,9 +11,9 @@ public class SceneryTests : GameTest
 		return Object.FindObjectsOfType<T>().Single(c => c.name == name);
 	}
 
-	// Job 16: over four seconds of a stage, each piece of scenery moves or animates as its comment says.
+	// Over four seconds of a stage, each piece of scenery moves or animates as its comment says.
 	[Fact]
-	public void Job16_StageSceneryMovesAndAnimates()
+	public void StageSceneryMovesAndAnimates()
 	{
 		Load("KombatMikeForest");
 		Engine.Step();
@@ -61,10 +61,10 @@ public class SceneryTests : GameTest
 		Assert.True((spiral.GetPosition(0) - new Vector3(0, 60, 0)).magnitude > 1000);
 	}
 
-	// Job 16: clouds scrolled past the wrap distance jump to its other end and go on, plus half the camera's position;
+	// Clouds scrolled past the wrap distance jump to its other end and go on, plus half the camera's position;
 	// a line of children, when validated, runs through its children in order.
 	[Fact]
-	public void Job16_CloudsWrapAndLineJoinsChildren()
+	public void CloudsWrapAndLineJoinsChildren()
 	{
 		Load("KombatMikeForest");
 		var cloud = new GameObject("Cloud");

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 19: a fighter drawn by CharacterAnimatorSpriteSM, whose AnimatedTextureAnimations hold the host's moves' frames.
+// A fighter drawn by CharacterAnimatorSpriteSM, whose AnimatedTextureAnimations hold the host's moves' frames.
 public class SpriteAnimationTests : GameTest
 {
 	CharacterAnimatorSpriteSM animator;
@@ -40,10 +40,10 @@ public class SpriteAnimationTests : GameTest
 		Load("Sprite Stage");
 	}
 
-	// Job 19: the fighter idles frame by frame across the sheet, looping; moves play by name and end by their end method;
+	// The fighter idles frame by frame across the sheet, looping; moves play by name and end by their end method;
 	// an unknown name or a start past the last frame logs the error.
 	[Fact]
-	public void Job19_SpriteFighterPlaysNamedAnimationsFrameByFrame()
+	public void SpriteFighterPlaysNamedAnimationsFrameByFrame()
 	{
 		LoadSpriteFighter();
 		var columns = new List<float>();

@@ -27,9 +27,9 @@ public class StageRotationTests : GameTest
 		GameController.EndStage();
 	}
 
-	// Job 9: scores, recent scores and the leader (the first of tied leaders); a new game resets them.
+	// Scores, recent scores and the leader (the first of tied leaders); a new game resets them.
 	[Fact]
-	public void Job09_AwardPointTracksLeaderAndNewGameResets()
+	public void AwardPointTracksLeaderAndNewGameResets()
 	{
 		GameController.AwardPoint(2);
 		Assert.Equal(2, GameController.WinningPlayer);
@@ -45,7 +45,7 @@ public class StageRotationTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_AfterFourthStageTheOneLeaderWins()
+	public void AfterFourthStageTheOneLeaderWins()
 	{
 		EndFourthStage(2, 1);
 		Run("wait 560");
@@ -53,9 +53,9 @@ public class StageRotationTests : GameTest
 		Assert.Equal(1, GameController.WinningPlayer);
 	}
 
-	// Job 9 (and job 3): tied leaders fight a one-round showdown on the fifth stage, only they playing.
+	// Tied leaders fight a one-round showdown on the fifth stage, only they playing.
 	[Fact]
-	public void Job09_TiedLeadersFightShowdownOnFifthStage()
+	public void TiedLeadersFightShowdownOnFifthStage()
 	{
 		EndFourthStage(4, 1, 3);
 		Run("wait 610");

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-	// The start (issue 4): the README's command file plays a whole game, from the title through four stages to the victory screen.
+	// The start: the README's command file plays a whole game, from the title through four stages to the victory screen.
 	[Fact]
 	public void CommandFilePlaysWholeGame()
 	{

@@ -3,9 +3,9 @@ using Xunit;
 
 public class TimeTests : FightTest
 {
-	// Job 13: F1 in a stage slows the fight to a tenth (the TimeController); F1 again restores it.
+	// F1 in a stage slows the fight to a tenth (the TimeController); F1 again restores it.
 	[Fact]
-	public void Job13_F1SlowsTheFight()
+	public void F1SlowsTheFight()
 	{
 		Fight();
 		Run("press F1", "hold D", "wait 30");
@@ -16,9 +16,9 @@ public class TimeTests : FightTest
 		Assert.True(P1.x > -5);
 	}
 
-	// Job 13: TimeStutter freezes game time for a span of real time, then restores it.
+	// TimeStutter freezes game time for a span of real time, then restores it.
 	[Fact]
-	public void Job13_TimeStutterFreezesForRealTimeSpan()
+	public void TimeStutterFreezesForRealTimeSpan()
 	{
 		Fight();
 		TimeController.TimeStutter(0.5f);
@@ -30,9 +30,9 @@ public class TimeTests : FightTest
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// Job 13: TimeScaleTestManager's F1 slows time and the physics step to a tenth, and back.
+	// TimeScaleTestManager's F1 slows time and the physics step to a tenth, and back.
 	[Fact]
-	public void Job13_TimeScaleTestManagerTogglesSlowMotion()
+	public void TimeScaleTestManagerTogglesSlowMotion()
 	{
 		new GameObject("Time Scale Test").AddComponent<TimeScaleTestManager>();
 		Run("press F1");
@@ -43,9 +43,9 @@ public class TimeTests : FightTest
 		Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
 	}
 
-	// Job 13: a fighter's local time stutter all but stops it for the span, then it moves again.
+	// A fighter's local time stutter all but stops it for the span, then it moves again.
 	[Fact]
-	public void Job13_LocalTimeStutterSlowsOneFighter()
+	public void LocalTimeStutterSlowsOneFighter()
 	{
 		Fight();
 		P1.LocalTimeStutter(0.5f);

@@ -12,7 +12,7 @@ public class TitleAndJoinTests : GameTest
 	}
 
 	[Fact]
-	public void Job01_IntroClashesRevealsTitleAndPromptThenAcceptLoadsJoinScreen()
+	public void IntroClashesRevealsTitleAndPromptThenAcceptLoadsJoinScreen()
 	{
 		Load("Title Screen");
 		Intro intro = Find<Intro>();
@@ -28,12 +28,12 @@ public class TitleAndJoinTests : GameTest
 		Assert.Equal("Join Screen", SceneManager.GetActiveScene().name);
 	}
 
-	// Job 1: mid-intro, Escape quits and Accept or Start (keyboard or pad) skips to the join screen.
+	// Mid-intro, Escape quits and Accept or Start (keyboard or pad) skips to the join screen.
 	[Theory]
 	[InlineData("press Escape", "Title Screen")]
 	[InlineData("press Space", "Join Screen")]
 	[InlineData("pad 1 press Start", "Join Screen")]
-	public void Job01_MidIntroEscapeQuitsAcceptOrStartJoins(string command, string scene)
+	public void MidIntroEscapeQuitsAcceptOrStartJoins(string command, string scene)
 	{
 		Load("Title Screen");
 		Run("wait 60", command, "wait 1");
@@ -42,7 +42,7 @@ public class TitleAndJoinTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_TwoSchemesJoinThenStartLoadsFirstStage()
+	public void TwoSchemesJoinThenStartLoadsFirstStage()
 	{
 		Load("Join Screen");
 		JoinController join = Find<JoinController>();
@@ -61,9 +61,9 @@ public class TitleAndJoinTests : GameTest
 		Assert.False(GameController.IsPlayerPlaying(2));
 	}
 
-	// Job 2: a scheme joins once; one player cannot start; four slots at most; Escape goes back to the title.
+	// A scheme joins once; one player cannot start; four slots at most; Escape goes back to the title.
 	[Fact]
-	public void Job02_SchemeJoinsOnceOnePlayerCannotStartFourAtMostEscapeToTitle()
+	public void SchemeJoinsOnceOnePlayerCannotStartFourAtMostEscapeToTitle()
 	{
 		Load("Join Screen");
 		GameObject[] players = Objects(Find<JoinController>(), "_playerObjects");

@@ -6,7 +6,7 @@ using Xunit;
 public class VictoryTests : GameTest
 {
 	[Fact]
-	public void Job11_WinnersColoursAndTextAfterIntroThenAcceptToJoinScreen()
+	public void WinnersColoursAndTextAfterIntroThenAcceptToJoinScreen()
 	{
 		GameController.AwardPoint(2);
 		Load("Victory");
